@@ -63,7 +63,7 @@ namespace SOLLAVEX.CRM
 
                 switch ((ContactDetailsOpenModes)GeneralConfiguration.ContactDetailsOpenMode)
                 {
-                    case ContactDetailsOpenModes.DontOpen:
+                    case ContactDetailsOpenModes.DontShow:
                         comboOpenMode.SelectedIndex = 0;
                         break;
                     case ContactDetailsOpenModes.OnAnswer:
@@ -118,7 +118,7 @@ namespace SOLLAVEX.CRM
         {
             // Maps combo index back to the mode; any index other than 0 or 1, including -1 with no
             // selection, saves as OnAnswer.
-            GeneralConfiguration.ContactDetailsOpenMode = comboOpenMode.SelectedIndex == 0 ? ContactDetailsOpenModes.DontOpen : comboOpenMode.SelectedIndex == 1 ? ContactDetailsOpenModes.OnRing : ContactDetailsOpenModes.OnAnswer;
+            GeneralConfiguration.ContactDetailsOpenMode = comboOpenMode.SelectedIndex == 0 ? ContactDetailsOpenModes.DontShow : comboOpenMode.SelectedIndex == 1 ? ContactDetailsOpenModes.OnRing : ContactDetailsOpenModes.OnAnswer;
             
 
             GeneralConfiguration.OnlyShowContactDetailsForLargeNumbers = chkOnlyShowContactDetailsForLargeNumbers.Checked;
