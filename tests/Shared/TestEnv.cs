@@ -21,7 +21,7 @@ namespace BRIVOLIA.Tests
 
         public static string BinFolder
         {
-            get { return AppDomain.CurrentDomain.BaseDirectory; }
+            get { return Path.GetDirectoryName(typeof(TestEnv).Assembly.Location); }
         }
 
         public static ConfigurationManager Ini
