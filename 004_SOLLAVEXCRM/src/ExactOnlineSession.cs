@@ -212,12 +212,12 @@ namespace SOLLAVEX.CRM
                 return;
             }
             // Any call type other than Inbound gets the outbound texts. Any state other than
-            // CallEnded gets the missed or not-answered text. Each format receives the number, the
+            // Answered gets the missed or not-answered text. Each format receives the number, the
             // start and the duration rounded up to whole minutes, so 61 seconds gives 2 and 0
             // seconds gives 0.
             String description = callInformation.CallType == CallTypes.Inbound
                                     ?
-                                     (callInformation.CallState == CallStates.CallEnded
+                                     (callInformation.CallState == CallStates.Answered
                                          ? String.Format(LocalizedResourceManager.GetString("ExactOnline Plugin",
                                                                                             "ExactOnlineSession.Activities.InboundCallText"),
                                                          callInformation.ContactNumber,
@@ -229,7 +229,7 @@ namespace SOLLAVEX.CRM
                                                          callInformation.Start,
                                                          Math.Ceiling((callInformation.End - callInformation.Start).TotalMinutes)))
                                     :
-                                    (callInformation.CallState == CallStates.CallEnded
+                                    (callInformation.CallState == CallStates.Answered
                                                 ? String.Format(LocalizedResourceManager.GetString("ExactOnline Plugin",
                                                                                             "ExactOnlineSession.Activities.OutboundCallText"),
                                                          callInformation.ContactNumber,
