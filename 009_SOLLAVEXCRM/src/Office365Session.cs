@@ -153,7 +153,7 @@ namespace SOLLAVEX.CRM
 			launchUrl("https://outlook.office365.com/owa/?ItemID=" + System.Web.HttpUtility.UrlEncode(contact.Id.UniqueId));
 			
 			// The returned Id is the EWS UniqueId, which StoreCallInformation binds to directly.
-			return new ContactInfo(contact.Id.UniqueId, contactNumber, ContactTypes.None);
+			return new ContactInfo(contact.Id.UniqueId, contactNumber, ContactTypes.Unknown);
 		}
 
 		public void StoreCallInformation(CallInformation callInformation)
