@@ -80,7 +80,7 @@ namespace SOLLAVEX.CRM {
 
             // Open a new tab or window with the new call log record
             url = soap.Url.Replace("soap.php", "index.php") + "?module=Calls&action=EditView&return_module=Calls&return_action=DetailView";
-            url += (callType == CallTypes.cInboundCall) ? "&direction=Inbound" : "&direction=Outbound";
+            url += (callType == CallTypes.Inbound) ? "&direction=Inbound" : "&direction=Outbound";
             // Start date goes out as day-month-year with a URL-encoded space before the time. For
             // example, 5 March 2024 at 09:07 gives "05-03-2024%2009:07".
             url += String.Format("&date_start={0:D2}-{1:D2}-{2:D4}%20{3:D2}:{4:D2}",
@@ -90,7 +90,7 @@ namespace SOLLAVEX.CRM {
                 startDt.Hour,
                 startDt.Minute);
             // Set the call duration only if the call was actually answered
-            if(callState == CallStates.cAnsweredCall) {
+            if(callState == CallStates.Answered) {
                 TimeSpan duration = endDt - startDt;
                 url += String.Format("&duration_hours={0}&duration_minutes={1}",
                                      duration.Hours,
@@ -103,13 +103,13 @@ namespace SOLLAVEX.CRM {
             }
             // Open the call log associated with a specific contact
             switch(contactInfo.Type) {
-                case ContactTypes.cAccountContact:
+                case ContactTypes.Account:
                     url += String.Format("&parent_type=Accounts&parent_id={0}", contactInfo.Id);
                     break;
-                case ContactTypes.cCrmContact:
+                case ContactTypes.Contact:
                     url += String.Format("&parent_type=Contacts&parent_id={0}", contactInfo.Id);
                     break;
-                case ContactTypes.cLeadContact:
+                case ContactTypes.Lead:
                     url += String.Format("&parent_type=Leads&parent_id={0}", contactInfo.Id);
                     break;
             }
@@ -137,7 +137,7 @@ namespace SOLLAVEX.CRM {
             string newRecordUrl = soap.Url.Replace("soap.php", "index.php") +
                                   "?module=Contacts&action=EditView&return_module=Contacts&return_action=index&record=" + result.id;
             launchUrl(newRecordUrl);
-            return new ContactInfo(result.id, contactNumber, ContactTypes.cCrmContact);
+            return new ContactInfo(result.id, contactNumber, ContactTypes.Contact);
         }
 
 
@@ -248,13 +248,13 @@ namespace SOLLAVEX.CRM {
             // Open the record in a new tab or window
             string url = soap.Url.Replace("soap.php", "index.php");
             switch(contactInfo.Type) {
-                case ContactTypes.cAccountContact:
+                case ContactTypes.Account:
                     url += String.Format("?module=Accounts&offset=1&return_module=Accounts&action=DetailView&record={0}", contactInfo.Id);
                     break;
-                case ContactTypes.cCrmContact:
+                case ContactTypes.Contact:
                     url += String.Format("?module=Contacts&offset=1&return_module=Contacts&action=DetailView&record={0}", contactInfo.Id);
                     break;
-                case ContactTypes.cLeadContact:
+                case ContactTypes.Lead:
                     url += String.Format("?module=Leads&offset=1&return_module=Leads&action=DetailView&record={0}", contactInfo.Id);
                     break;
             }
