@@ -66,7 +66,15 @@ namespace BRIVOLIA.Tests
         public static string Log(string fileName)
         {
             string path = Path.Combine(Folder, fileName);
-            return File.Exists(path) ? File.ReadAllText(path) : string.Empty;
+            if (!File.Exists(path))
+            {
+                return string.Empty;
+            }
+            // shared for writing, so that the plug-in's LogHelper can go on appending meanwhile
+            using (StreamReader reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                return reader.ReadToEnd();
+            }
         }
 
         /// <summary>
