@@ -24,6 +24,8 @@ namespace SOLLAVEX.CRM
         TcpServer tcpServer;
         System.Threading.Timer reconnectTimer = null;
         bool customFieldsCreationAttempted=false;
+        // the file the base class logs to (it keeps its own copy private)
+        readonly string logFileName = "Salesforce.log";
 
         [CRMPluginInitializerAttribute]
         static public void Loader(IMyPhoneCallHandler callHandler)

@@ -109,9 +109,9 @@ namespace SOLLAVEX.CRM
         }
 
         /// <summary>
-        /// Searches contacts and leads first and opportunities only if that finds nothing, so a
-        /// number present in both opens the contact or lead. Throws ApplicationException when
-        /// nothing is found and createIfNotFound is false.
+        /// Searches with the number's last 4 digits first and with its last 2 only if that finds
+        /// nothing. Throws ApplicationException when nothing is found and createIfNotFound is
+        /// false.
         /// </summary>
         public ContactInfo ShowContactRecord(string contactNumber, bool createIfNotFound)
         {
@@ -120,13 +120,13 @@ namespace SOLLAVEX.CRM
                 using (ContactFinder finder = new ContactFinder(binding))
                 {
 
-                    // try to find a contact or lead record
-                    ContactInfo ci = finder.GetContactInformation(contactNumber, ContactTypes.ContactOrLead);
+                    // try to find a record whose numbers end with the last 4 digits
+                    ContactInfo ci = finder.GetContactInformation(contactNumber, 4);
 
-                    // if no record was found, search the opportunity records
+                    // if no record was found, search with the last 2 digits
                     if (ci == null)
                     {
-                        ci = finder.GetContactInformation(contactNumber, ContactTypes.Opportunity);
+                        ci = finder.GetContactInformation(contactNumber, 2);
                     }
 
                     // how was the result?
@@ -267,12 +267,12 @@ namespace SOLLAVEX.CRM
 
                     if (ci == null)
                     {
-                        ci = finder.GetContactInformation(callInformation.ContactNumber, ContactTypes.ContactOrLead);
+                        ci = finder.GetContactInformation(callInformation.ContactNumber, 4);
                     }
 
                     if (ci == null)
                     {
-                        ci = finder.GetContactInformation(callInformation.ContactNumber, ContactTypes.Opportunity);
+                        ci = finder.GetContactInformation(callInformation.ContactNumber, 2);
                     }
 
                     if (ci == null || string.IsNullOrEmpty(ci.Id))
@@ -288,12 +288,12 @@ namespace SOLLAVEX.CRM
                     // End earlier than Start gives a negative value.
                     task.CallDurationInSeconds = Convert.ToInt32((callInformation.End - callInformation.Start).TotalSeconds);
                     task.CallDurationInSecondsSpecified = true;
-                    task.CallType = callInformation.CallType == CallTypes.Incoming ? "Inbound" : "Outbound";
+                    task.CallType = callInformation.CallType == CallTypes.Inbound ? "Inbound" : "Outbound";
                     task.Status = "Completed";
 
                     // Any state other than Answered counts as missed for incoming calls and not
                     // answered for outgoing ones.
-                    if (callInformation.CallType == CallTypes.Incoming)
+                    if (callInformation.CallType == CallTypes.Inbound)
                     {
                         if (callInformation.CallState == CallStates.Answered)
                         {
