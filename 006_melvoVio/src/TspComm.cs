@@ -36,9 +36,8 @@ namespace _melvoVio
             _makeCallReq = makeCallReq;
             _dropCallReq = dropCallReq;
 
-            // The default scheduler gives no ordering by itself; exclusivity comes only from the
-            // lock in BeginInvokeExclusive.
-            _exclusiveScheduler = TaskScheduler.Default;
+            // Runs queued work one task at a time, in the order it was queued.
+            _exclusiveScheduler = new ConcurrentExclusiveSchedulerPair().ExclusiveScheduler;
 
             _conn = new PipeClient();
             _conn.MessageReceived += conn_OnMessageReceived;

@@ -182,8 +182,8 @@ namespace _melvoVio
 
         private void RecvLength(IAsyncResult asyncResult)
         {
-            _stream.EndRead(asyncResult);
-            if (!asyncResult.IsCompleted) { Reset(); return; }
+            // A read of no bytes means the driver closed its end; under Mono IsConnected stays true.
+            if (_stream.EndRead(asyncResult) == 0 || !asyncResult.IsCompleted) { Reset(); return; }
             try
             {
                 var bytes = (byte[]) asyncResult.AsyncState;
