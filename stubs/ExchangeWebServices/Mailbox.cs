@@ -76,7 +76,10 @@ namespace Microsoft.Exchange.WebServices.Data
                 T result = request(mailbox.Root);
                 if (write)
                 {
-                    mailbox.Save(Path.Combine(Folder, service.Credentials.UserName + ".xml"));
+                    // written beside and renamed over, so that a reader never sees half a file
+                    string file = Path.Combine(Folder, service.Credentials.UserName + ".xml");
+                    mailbox.Save(file + ".tmp");
+                    File.Replace(file + ".tmp", file, null);
                 }
                 return result;
             }

@@ -101,6 +101,7 @@ namespace BRIVOLIA.Tests
             TestEnv.WaitFor(() => phone.Output.Contains("MakeCall 49305550101"), "the phone's MakeCall");
             TestEnv.WaitFor(() => TestEnv.Log("Microsoft Outlook Plugin.log").Contains("Outbound Call added to table."), "the dialed call");
             phone.Connect("1000");
+            TestEnv.WaitFor(() => TestEnv.Log("Microsoft Outlook Plugin.log").Contains("Call connected - callType='Outbound' - callId='1000'"), "the connect");
             phone.End("1000");
             TestEnv.WaitFor(() => TestEnv.Log("Microsoft Outlook Plugin.log").Contains("Call ended - callType='Outbound' - callId='1000'"), "the call's end");
         }
@@ -193,8 +194,11 @@ namespace BRIVOLIA.Tests
         [Fact]
         public void WithoutTheAddinRunningShowAndStoreStopBeforeReachingIt()
         {
+            // each event is handled on the thread pool: the next is sent once the last is logged
             phone.Ring("2000", "0301234567", "Caller");
+            TestEnv.WaitFor(() => TestEnv.Log("Microsoft Outlook Plugin.log").Contains("callId='2000'."), "the ring");
             phone.Connect("2000");
+            TestEnv.WaitFor(() => TestEnv.Log("Microsoft Outlook Plugin.log").Contains("Call connected - callType='Inbound' - callId='2000'"), "the connect");
             phone.End("2000");
             string notRunning = "The Microsoft Outlook add-in is not running. Start Microsoft Outlook and try again.";
             TestEnv.WaitFor(() => TestEnv.Log("Microsoft Outlook Plugin.log").Contains("call finalization: " + notRunning), "the store error");

@@ -58,7 +58,7 @@ namespace BRIVOLIA.Tests
         {
             Contact contact = new Contact(Guid.NewGuid(), "Ann Smith");
             this.app.ActFramework.Contacts.Add(contact);
-            Dialogs.Close(this.app.Logon);
+            DialogCloser.Close(this.app.Logon);
 
             // Called from this thread as from a service thread: the stand-in refuses UI work off
             // its window's thread, so the contact is shown only if the call is marshalled.
@@ -76,7 +76,7 @@ namespace BRIVOLIA.Tests
         {
             Company company = new Company(Guid.NewGuid(), "Smith Ltd");
             this.app.ActFramework.Companies.Add(company);
-            Dialogs.Close(this.app.Logon);
+            DialogCloser.Close(this.app.Logon);
 
             SageActServiceProvider provider = new SageActServiceProvider();
             provider.ShowCompanyRecord(company.ID.ToString());
@@ -89,12 +89,12 @@ namespace BRIVOLIA.Tests
         [Fact]
         public void LogonWithoutThePhoneReportsItAndLogoffClearsTheFlagAndInstance()
         {
-            string error = Assert.Single(Dialogs.Close(this.app.Logon));
+            string error = Assert.Single(DialogCloser.Close(this.app.Logon));
             Assert.Contains("BRIVOLIAPhone for Windows could not be detected.", error);
             Assert.Equal("", TestEnv.Ini.GetValue(Section, "IsRemotePluginRunning", ""));
             Assert.NotNull(RemotePluginInstance);
 
-            Assert.Empty(Dialogs.Close(this.app.Logoff));
+            Assert.Empty(DialogCloser.Close(this.app.Logoff));
             Assert.Equal("False", TestEnv.Ini.GetValue(Section, "IsRemotePluginRunning", ""));
             Assert.Null(RemotePluginInstance);
         }
@@ -106,7 +106,7 @@ namespace BRIVOLIA.Tests
             Phone.RegisterInstallPath(phoneFolder);
             try
             {
-                string error = Assert.Single(Dialogs.Close(this.app.Logon));
+                string error = Assert.Single(DialogCloser.Close(this.app.Logon));
                 Assert.Equal(phoneFolder, LocalizedResourceManager.StartupPath);
                 Assert.Contains("OwnerFinder", error);
                 Assert.Equal("", TestEnv.Ini.GetValue(Section, "IsRemotePluginRunning", ""));

@@ -1,5 +1,5 @@
-// Closes the message boxes that a test's code opens (MessageBox.Show blocks its thread) and keeps
-// what each one said.
+// Closes the message boxes that the code under test opens (MessageBox.Show blocks its thread)
+// and keeps what each one said.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,6 +22,18 @@ namespace BRIVOLIA.Tests
             this.thread.Start();
         }
 
+        /// <summary>
+        /// Runs the action, closing the message boxes it shows, and returns their texts.
+        /// </summary>
+        public static List<string> Close(Action action)
+        {
+            using (DialogCloser closer = new DialogCloser())
+            {
+                action();
+                return closer.Messages;
+            }
+        }
+
         private void run()
         {
             HashSet<Form> closed = new HashSet<Form>();
@@ -36,14 +48,13 @@ namespace BRIVOLIA.Tests
                 {
                     continue;
                 }
-                foreach (Form form in forms.Where(f => f.Modal && f.GetType().Name.Contains("MessageBox") && closed.Add(f)))
+                foreach (Form form in forms.Where(f => f.GetType().Name == "MessageBoxForm" && closed.Add(f)))
                 {
-                    // The box's text is a field of Mono's message box form.
-                    string text = string.Join(" ", form.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
-                        .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(form)));
+                    // Mono's message box keeps its text in this field.
+                    FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     lock (this.Messages)
                     {
-                        this.Messages.Add(text);
+                        this.Messages.Add(text == null ? form.Text : (string)text.GetValue(form));
                     }
                     form.BeginInvoke(new Action(form.Close));
                 }
