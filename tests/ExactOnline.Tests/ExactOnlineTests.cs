@@ -80,10 +80,6 @@ namespace BRIVOLIA.Tests
             return TestEnv.OpenedUrls().Last();
         }
 
-        private static void waitForLog(string text)
-        {
-            TestEnv.WaitFor(() => TestEnv.Log("ExactOnline.log").Contains(text), "log: " + text);
-        }
 
         [Fact]
         public void LoginUsesTheServiceDivisionAndServesTheSignInPage()
@@ -112,7 +108,7 @@ namespace BRIVOLIA.Tests
 
             GeneralConfiguration.CreateContactIfNotFound = false;
             ring("0208888888");
-            waitForLog("No Exact Online contact was found for this phone number.");
+            TestEnv.WaitForLog("ExactOnline.log", "No Exact Online contact was found for this phone number.");
             Assert.Single(TestEnv.OpenedUrls());
             Assert.Equal(3, ServiceStore.Load().Accounts.Count);
         }
@@ -123,7 +119,7 @@ namespace BRIVOLIA.Tests
             string answered = ring("0612342000");
             TestEnv.WaitFor(() => TestEnv.OpenedUrls().Count == 1, "the person");
             phone.Connect(answered);
-            waitForLog("Call connected - callType='Inbound' - callId='" + answered + "'");
+            TestEnv.WaitForLog("ExactOnline.log", "Call connected - callType='Inbound' - callId='" + answered + "'");
             phone.End(answered);
             TestEnv.WaitFor(() => TestEnv.OpenedUrls().Count == 2, "the answered call");
             Assert.StartsWith("https://start.exactonline.com/docs/WflRequest.aspx?_Division_=2211&BCAction=0&Contact=" + Person + "&Type=", TestEnv.OpenedUrls()[1]);
@@ -162,7 +158,7 @@ namespace BRIVOLIA.Tests
             logout();
             TestEnv.Ini.SetValue(Section, "Division", "main");
             ring("0612342000");
-            waitForLog("An error occurred processing an inbound call from 0612342000");
+            TestEnv.WaitForLog("ExactOnline.log", "An error occurred processing an inbound call from 0612342000");
             Assert.Single(TestEnv.OpenedUrls());
         }
 
@@ -172,7 +168,7 @@ namespace BRIVOLIA.Tests
             // yyyyMMddHHmmssfff: a past time is the token's expiration, other text is no expiration
             TestEnv.Ini.SetValue(Section, "AccessTokenExpirationUtc", "20200101120000000");
             ring("0612342000");
-            waitForLog("The access token expired at 2020-01-01 12:00:00Z");
+            TestEnv.WaitForLog("ExactOnline.log", "The access token expired at 2020-01-01 12:00:00Z");
 
             logout();
             TestEnv.Ini.SetValue(Section, "AccessTokenExpirationUtc", "2020-01-01 12:00");
@@ -181,7 +177,7 @@ namespace BRIVOLIA.Tests
             logout();
             TestEnv.Ini.SetValue(Section, "AccessToken", "");
             ring("0612342000");
-            waitForLog("No access token");
+            TestEnv.WaitForLog("ExactOnline.log", "No access token");
             Assert.Single(TestEnv.OpenedUrls());
         }
 

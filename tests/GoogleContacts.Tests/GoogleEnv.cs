@@ -118,21 +118,9 @@ namespace BRIVOLIA.Tests
             TestEnv.WaitFor(() => count("callId='" + barrier + "' is unknown") > 0, "the plug-in to handle the event");
         }
 
-        /// <summary>
-        /// The plug-in's log, read without locking writers out: under Mono a reader that shares only
-        /// reading makes LogHelper's append fail, and LogHelper drops the line.
-        /// </summary>
         public static string Log()
         {
-            string path = Path.Combine(TestEnv.Folder, "GoogleContacts.log");
-            if (!File.Exists(path))
-            {
-                return string.Empty;
-            }
-            using (StreamReader reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete)))
-            {
-                return reader.ReadToEnd();
-            }
+            return TestEnv.Log("GoogleContacts.log");
         }
 
         private static int count(string text)

@@ -52,14 +52,10 @@ namespace BRIVOLIA.Tests
         {
             string id = (nextCallId++).ToString();
             phone.Ring(id, number, null);
-            waitForLog("Call arrived - contactNumber='" + number + "' - callType='Inbound' - callId='" + id + "'.");
+            TestEnv.WaitForLog("Office365.log", "Call arrived - contactNumber='" + number + "' - callType='Inbound' - callId='" + id + "'.");
             return id;
         }
 
-        private static void waitForLog(string text)
-        {
-            TestEnv.WaitFor(() => TestEnv.Log("Office365.log").Contains(text), text);
-        }
 
         private static int count(string text)
         {
@@ -74,7 +70,7 @@ namespace BRIVOLIA.Tests
 
             TestEnv.Ini.SetCryptedValue(Section, "Password", "wrong");
             ring("5551234");
-            waitForLog("An error occurred processing an inbound call from 5551234: The request failed. The remote server returned an error: (401) Unauthorized.");
+            TestEnv.WaitForLog("Office365.log", "An error occurred processing an inbound call from 5551234: The request failed. The remote server returned an error: (401) Unauthorized.");
             Assert.Contains("Error loading configuration: The request failed. The remote server returned an error: (401) Unauthorized.", TestEnv.Log("Office365.log"));
             Assert.Empty(TestEnv.OpenedUrls());
 
@@ -117,7 +113,7 @@ namespace BRIVOLIA.Tests
             dialog = Mailboxes.WaitForForm("EnterContactNameForm");
             Button cancel = (Button)Mailboxes.Find(dialog, "cancelButton");
             dialog.BeginInvoke(new MethodInvoker(cancel.PerformClick));
-            waitForLog("An error occurred processing an inbound call from 5550000: No Office 365 contact was found for this phone number.");
+            TestEnv.WaitForLog("Office365.log", "An error occurred processing an inbound call from 5550000: No Office 365 contact was found for this phone number.");
             Assert.Equal(2, Mailboxes.Contacts().Length);
         }
 
@@ -126,7 +122,7 @@ namespace BRIVOLIA.Tests
         {
             string answered = ring("5551234");
             phone.Connect(answered);
-            waitForLog("Call connected - callType='Inbound'");
+            TestEnv.WaitForLog("Office365.log", "Call connected - callType='Inbound'");
             phone.End(answered);
             TestEnv.WaitFor(() => Mailboxes.Body("AAMkAG+x/y==").Contains("Inbound call"), "inbound note");
             string missed = ring("5551234");
@@ -141,9 +137,9 @@ namespace BRIVOLIA.Tests
             string dialled = null;
             TestEnv.WaitFor(() => (dialled = phone.Output.LastOrDefault(l => l.EndsWith(" out 5551234 Dialing"))) != null, "outbound call");
             string outbound = dialled.Split(' ')[1];
-            waitForLog("Outbound Call added to table.");
+            TestEnv.WaitForLog("Office365.log", "Outbound Call added to table.");
             phone.Connect(outbound);
-            waitForLog("Call connected - callType='Outbound'");
+            TestEnv.WaitForLog("Office365.log", "Call connected - callType='Outbound'");
             phone.End(outbound);
             TestEnv.WaitFor(() => Mailboxes.Body("AAMkAG+x/y==").Contains("Outbound call"), "outbound note");
 
@@ -175,7 +171,7 @@ namespace BRIVOLIA.Tests
             Mailboxes.Seed(Mailboxes.Contact("decoy", "9934"));
             string call = ring("5551234");
             phone.End(call);
-            waitForLog("Error storing call information: contact with phone number '5551234' could not be found.");
+            TestEnv.WaitForLog("Office365.log", "Error storing call information: contact with phone number '5551234' could not be found.");
             Assert.Contains("An error occurred processing an inbound call from 5551234: No Office 365 contact was found for this phone number.", TestEnv.Log("Office365.log"));
             Assert.Single(TestEnv.OpenedUrls());
         }

@@ -99,11 +99,11 @@ namespace BRIVOLIA.Tests
             }
 
             TestEnv.WaitFor(() => phone.Output.Contains("MakeCall 49305550101"), "the phone's MakeCall");
-            TestEnv.WaitFor(() => TestEnv.Log("Microsoft Outlook Plugin.log").Contains("Outbound Call added to table."), "the dialed call");
+            TestEnv.WaitForLog("Microsoft Outlook Plugin.log", "Outbound Call added to table.");
             phone.Connect("1000");
-            TestEnv.WaitFor(() => TestEnv.Log("Microsoft Outlook Plugin.log").Contains("Call connected - callType='Outbound' - callId='1000'"), "the connect");
+            TestEnv.WaitForLog("Microsoft Outlook Plugin.log", "Call connected - callType='Outbound' - callId='1000'");
             phone.End("1000");
-            TestEnv.WaitFor(() => TestEnv.Log("Microsoft Outlook Plugin.log").Contains("Call ended - callType='Outbound' - callId='1000'"), "the call's end");
+            TestEnv.WaitForLog("Microsoft Outlook Plugin.log", "Call ended - callType='Outbound' - callId='1000'");
         }
     
         [Fact]
@@ -196,12 +196,12 @@ namespace BRIVOLIA.Tests
         {
             // each event is handled on the thread pool: the next is sent once the last is logged
             phone.Ring("2000", "0301234567", "Caller");
-            TestEnv.WaitFor(() => TestEnv.Log("Microsoft Outlook Plugin.log").Contains("callId='2000'."), "the ring");
+            TestEnv.WaitForLog("Microsoft Outlook Plugin.log", "callId='2000'.");
             phone.Connect("2000");
-            TestEnv.WaitFor(() => TestEnv.Log("Microsoft Outlook Plugin.log").Contains("Call connected - callType='Inbound' - callId='2000'"), "the connect");
+            TestEnv.WaitForLog("Microsoft Outlook Plugin.log", "Call connected - callType='Inbound' - callId='2000'");
             phone.End("2000");
             string notRunning = "The Microsoft Outlook add-in is not running. Start Microsoft Outlook and try again.";
-            TestEnv.WaitFor(() => TestEnv.Log("Microsoft Outlook Plugin.log").Contains("call finalization: " + notRunning), "the store error");
+            TestEnv.WaitForLog("Microsoft Outlook Plugin.log", "call finalization: " + notRunning);
             Assert.Contains("inbound call from 0301234567: " + notRunning, TestEnv.Log("Microsoft Outlook Plugin.log"));
         }
     }

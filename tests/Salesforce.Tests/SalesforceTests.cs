@@ -130,10 +130,6 @@ namespace BRIVOLIA.Tests
             return TestEnv.OpenedUrls()[count - 1];
         }
 
-        private static void waitForLog(string text)
-        {
-            TestEnv.WaitFor(() => TestEnv.Log("Salesforce.log").Contains(text), "the log to say " + text);
-        }
 
         private XElement[] waitForTasks(int count)
         {
@@ -223,7 +219,7 @@ namespace BRIVOLIA.Tests
 
             TestEnv.Ini.SetValue("General", "CreateContactIfNotFound", "False");
             this.ring("0611 223366");
-            waitForLog("0611 223366: No Salesforce record was found for this phone number.");
+            TestEnv.WaitForLog("Salesforce.log", "0611 223366: No Salesforce record was found for this phone number.");
         }
 
         [Fact]
@@ -233,7 +229,7 @@ namespace BRIVOLIA.Tests
             string answered = this.ring("+39025551234");
             waitForUrl(1);
             this.fx.Phone.Connect(answered);
-            waitForLog("Call connected - callType='Inbound' - callId='" + answered + "'");
+            TestEnv.WaitForLog("Salesforce.log", "Call connected - callType='Inbound' - callId='" + answered + "'");
             Thread.Sleep(1100);
             this.fx.Phone.End(answered);
             waitForTasks(1);
@@ -253,7 +249,7 @@ namespace BRIVOLIA.Tests
             Setup(this.fx, 200, record("Contact", Contact1, "Phone", "555 1234"));
             string page = get("/SalesforceAPI.aspx?UserAccount=u&Destination=555%201234&ContactId=" + Contact1);
             Assert.Contains("Call request in progress to destination &#39;555 1234&#39;...", page);
-            waitForLog("Outbound Call added to table.");
+            TestEnv.WaitForLog("Salesforce.log", "Outbound Call added to table.");
             string dialing;
             lock (this.fx.Phone.Output)
             {
@@ -280,7 +276,7 @@ namespace BRIVOLIA.Tests
             records.Save(this.fx.RecordsFile);
 
             this.fx.Phone.End(call);
-            waitForLog("Error saving call information: INVALID_SESSION_ID");
+            TestEnv.WaitForLog("Salesforce.log", "Error saving call information: INVALID_SESSION_ID");
             this.ring("+39025551234");
             Assert.Equal(recordUrl(Contact1), waitForUrl(2));
             Assert.Single(this.fx.Records().Root.Elements("Session"));

@@ -71,10 +71,18 @@ namespace BRIVOLIA.Tests
                 return string.Empty;
             }
             // shared for writing, so that the plug-in's LogHelper can go on appending meanwhile
-            using (StreamReader reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            using (StreamReader reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete)))
             {
                 return reader.ReadToEnd();
             }
+        }
+
+        /// <summary>
+        /// Polls until the log file holds the text.
+        /// </summary>
+        public static void WaitForLog(string fileName, string text)
+        {
+            WaitFor(() => Log(fileName).Contains(text), fileName + " to say " + text);
         }
 
         /// <summary>

@@ -48,10 +48,6 @@ namespace BRIVOLIA.Tests
             return TestEnv.OpenedUrls().First(u => u.Contains(part));
         }
 
-        private static void waitForLog(string text)
-        {
-            TestEnv.WaitFor(() => TestEnv.Log("SugarCRM.log").Contains(text), "the log line " + text);
-        }
 
         private static string browse(string query)
         {
@@ -80,7 +76,7 @@ namespace BRIVOLIA.Tests
             ring(LeadNumber);
 
             // inactive: the ring logs in again, and fails again
-            waitForLog("General error showing contact, restarting session: Login attempt failed");
+            TestEnv.WaitForLog("SugarCRM.log", "General error showing contact, restarting session: Login attempt failed");
             Assert.Contains("Error loading configuration: Login attempt failed", TestEnv.Log("SugarCRM.log"));
             Assert.Empty(TestEnv.OpenedUrls());
         }
@@ -124,7 +120,7 @@ namespace BRIVOLIA.Tests
             // the quote reaches the where clause escaped: the search runs and finds nothing
             ring("555'01");
 
-            waitForLog("No SugarCRM contact was found for this phone number.");
+            TestEnv.WaitForLog("SugarCRM.log", "No SugarCRM contact was found for this phone number.");
             Assert.Contains("LIKE '%5\\'01'", fixture.ServerLog);
             Assert.DoesNotContain("555'01", fixture.Records);
         }
@@ -166,7 +162,7 @@ namespace BRIVOLIA.Tests
 
             Assert.Contains("Call request in progress to destination &#39;0171 2223344&#39;...", page);
             TestEnv.WaitFor(() => fixture.Phone.Output.Contains("MakeCall 01712223344"), "the phone to dial");
-            waitForLog("Outbound Call added to table.");
+            TestEnv.WaitForLog("SugarCRM.log", "Outbound Call added to table.");
             string dialed = fixture.Phone.Output.Last(l => l.EndsWith(" out 01712223344 Dialing"));
             fixture.Phone.End(dialed.Split(' ')[1]);
             waitForUrl("direction=Outbound");
@@ -189,7 +185,7 @@ namespace BRIVOLIA.Tests
 
             ring(LeadNumber);
 
-            waitForLog("Login error showing contact, restarting session and retrying: The session ID is invalid");
+            TestEnv.WaitForLog("SugarCRM.log", "Login error showing contact, restarting session and retrying: The session ID is invalid");
             TestEnv.WaitFor(() => TestEnv.OpenedUrls().Count(u => u.Contains("record=lead-1")) == 2, "the retried lookup");
         }
 
@@ -215,7 +211,7 @@ namespace BRIVOLIA.Tests
 
                 ring(LeadNumber);
 
-                waitForLog("Error loading configuration: Login error result: E_DB - description: Database down");
+                TestEnv.WaitForLog("SugarCRM.log", "Error loading configuration: Login error result: E_DB - description: Database down");
             }
         }
     }
