@@ -123,14 +123,16 @@ namespace SOLLAVEX.CRM
 
             GeneralConfiguration.OnlyShowContactDetailsForLargeNumbers = chkOnlyShowContactDetailsForLargeNumbers.Checked;
             // The mask allows at most two digits, so a stored value is in 0..99; an empty box
-            // makes Convert.ToInt32 throw a FormatException.
-            GeneralConfiguration.MinCallerIdLengthForContactDetails = Convert.ToInt32(txtMinContactDetailsLength.Text);
+            // keeps the stored value.
+            int minCallerIdLength;
+            GeneralConfiguration.MinCallerIdLengthForContactDetails = int.TryParse(txtMinContactDetailsLength.Text, out minCallerIdLength) ? minCallerIdLength : GeneralConfiguration.MinCallerIdLengthForContactDetails;
             
             GeneralConfiguration.StoreCallInformation = chkStoreCallInformation.Checked;
 
             GeneralConfiguration.CreateContactIfNotFound = chkCreateContactIfNotFound.Checked;
             // Same two-digit mask and empty-text behavior as the minimum length field.
-            GeneralConfiguration.MaxCompareLength = Convert.ToInt32(txtMaxDigitLengthToCompare.Text);
+            int maxCompareLength;
+            GeneralConfiguration.MaxCompareLength = int.TryParse(txtMaxDigitLengthToCompare.Text, out maxCompareLength) ? maxCompareLength : GeneralConfiguration.MaxCompareLength;
         }
 
 

@@ -47,7 +47,7 @@ namespace SOLLAVEX.CRM
 
             float currentPositionPercent;
             Point scrollAtLocation = scrollAt.Location;
-            currentPositionPercent = ((scrollAtLocation.Y - scrollContainter.Location.Y) / scrollLength) * 100;
+            currentPositionPercent = ((scrollAtLocation.Y - scrollContainter.Location.Y - 2) / scrollLength) * 100;
 
             float scrollFracion;
             scrollFracion = this.scrollPanel.Height - this.Height;

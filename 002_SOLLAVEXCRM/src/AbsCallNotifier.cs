@@ -68,7 +68,18 @@ namespace SOLLAVEX.CRM
 
             try
             {
-                if (this.pendingOutboundCallDescriptor != null)
+                CallDescriptor activeCallDescriptor;
+                lock (this.lockObj)
+                {
+                    activeCallDescriptor = this.pendingOutboundCallDescriptor;
+                    if (activeCallDescriptor == null)
+                    {
+                        this.pendingOutboundCallDescriptor = new CallDescriptor(
+                            new CallInformation(DateTime.Now, CallTypes.Outbound, originalDestination, contactInfo)
+                        );
+                    }
+                }
+                if (activeCallDescriptor != null)
                 {
                     MessageBox.Show(
                         string.Format(
@@ -80,12 +91,6 @@ namespace SOLLAVEX.CRM
                         MessageBoxIcon.Error
                     );
                     return;
-                }
-                else
-                {
-                    this.pendingOutboundCallDescriptor = new CallDescriptor(
-                        new CallInformation(DateTime.Now, CallTypes.Outbound, originalDestination, contactInfo)
-                    );
                 }
 
                 // only digits are allowed to make a call, so we have to strip non digits.
@@ -99,16 +104,19 @@ namespace SOLLAVEX.CRM
                 );
                 this.invokeMakeCallOnCallHanlder(this.callHandler, actualDestination);
 
-                if (this.outboundCallFailureTimer != null)
+                lock (this.lockObj)
                 {
-                    this.outboundCallFailureTimer.Dispose();
+                    if (this.outboundCallFailureTimer != null)
+                    {
+                        this.outboundCallFailureTimer.Dispose();
+                    }
+                    this.outboundCallFailureTimer = new Timer(
+                        new TimerCallback(this.onOutboundCallFailureTimeout), 
+                        null, 
+                        GeneralConfiguration.OutboundCallFailureMillisecondsTimeout, 
+                        Timeout.Infinite
+                    );
                 }
-                this.outboundCallFailureTimer = new Timer(
-                    new TimerCallback(this.onOutboundCallFailureTimeout), 
-                    null, 
-                    GeneralConfiguration.OutboundCallFailureMillisecondsTimeout, 
-                    Timeout.Infinite
-                );
             }
             catch (Exception ex)
             {
@@ -139,24 +147,27 @@ namespace SOLLAVEX.CRM
         /// <param name="state"></param>
         private void onOutboundCallFailureTimeout(object state)
         {
-            if (this.pendingOutboundCallDescriptor != null)
+            lock (this.lockObj)
             {
-                LogHelper.Log(
-                    Environment.SpecialFolder.ApplicationData,
-                    this.loggerFileName,
-                    "Clearing pendingOutboundCallDescriptor, the establishment of the outgoing call has taken too long. " +
-                        "If you're experiencing this problem too often, consider changing the configuration parameter " + 
-                        "'OutboundCallFailureMillisecondsTimeout' in section [BRIVOLIA CRM Integration] into the configuration file " +
-                        "%AppData%\\BRIVOLIA CRM Integration\\3CXCRM.ini. " +
-                        "If the parameter is missing, the default value is 30000 (ie 30 seconds). " +
-                        "Be aware that you will not be able to make a second outbound call until this time period elapses."
-                );
-                this.pendingOutboundCallDescriptor = null;
-            }
-            if (this.outboundCallFailureTimer != null)
-            {
-                this.outboundCallFailureTimer.Dispose();
-                this.outboundCallFailureTimer = null;
+                if (this.pendingOutboundCallDescriptor != null)
+                {
+                    LogHelper.Log(
+                        Environment.SpecialFolder.ApplicationData,
+                        this.loggerFileName,
+                        "Clearing pendingOutboundCallDescriptor, the establishment of the outgoing call has taken too long. " +
+                            "If you're experiencing this problem too often, consider changing the configuration parameter " + 
+                            "'OutboundCallFailureMillisecondsTimeout' in section [BRIVOLIA CRM Integration] into the configuration file " +
+                            "%AppData%\\BRIVOLIA CRM Integration\\3CXCRM.ini. " +
+                            "If the parameter is missing, the default value is 30000 (ie 30 seconds). " +
+                            "Be aware that you will not be able to make a second outbound call until this time period elapses."
+                    );
+                    this.pendingOutboundCallDescriptor = null;
+                }
+                if (this.outboundCallFailureTimer != null)
+                {
+                    this.outboundCallFailureTimer.Dispose();
+                    this.outboundCallFailureTimer = null;
+                }
             }
         }
 
@@ -363,7 +374,7 @@ namespace SOLLAVEX.CRM
                 }
                 else
                 {
-                    if (this.pendingOutboundCallDescriptor != null)
+                    if (this.pendingOutboundCallDescriptor != null && !this.outboundCallTable.ContainsKey(callId))
                     {
                         this.outboundCallTable.Add(callId, this.pendingOutboundCallDescriptor);
                         this.pendingOutboundCallDescriptor = null;

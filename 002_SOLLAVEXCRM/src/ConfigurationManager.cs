@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Runtime.InteropServices;
+using System.Security.Cryptography;
 using System.IO;
 
 namespace SOLLAVEX.CRM
@@ -131,7 +132,19 @@ namespace SOLLAVEX.CRM
         public string GetCryptedValue(string section, string key, string defaultValue)
         {
             string value = ConfigurationManager.getString(this.filePath, section, key, defaultValue);
-            return (value == defaultValue ? value : this.crypter.Decrypt(value));
+            if (value == defaultValue)
+            {
+                return value;
+            }
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(value), null, DataProtectionScope.CurrentUser));
+            }
+            catch (CryptographicException)
+            {
+                // a value stored before values were protected for the user
+                return this.crypter.Decrypt(value);
+            }
         }
 
 		/// <summary>
@@ -150,7 +163,7 @@ namespace SOLLAVEX.CRM
         }
 
         /// <summary>
-        /// Sets a value in the configuration file. The value is encrypted before storing it.
+        /// Sets a value in the configuration file. The value is encrypted for the current user before storing it.
         /// </summary>
         /// <param name="section">The section containing the value.</param>
         /// <param name="key">The name associated with the value.</param>
@@ -161,7 +174,8 @@ namespace SOLLAVEX.CRM
             {
                 Directory.CreateDirectory(this.folderName);
             }
-            ConfigurationManager.setString(this.filePath, section, key, this.crypter.Encrypt(value));
+            ConfigurationManager.setString(this.filePath, section, key,
+                Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(value ?? string.Empty), null, DataProtectionScope.CurrentUser)));
         }
 
         /// <summary>

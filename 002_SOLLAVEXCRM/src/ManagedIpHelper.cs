@@ -146,7 +146,7 @@ namespace SOLLAVEX.CRM
 				try
 				{
 					tcpTable = Marshal.AllocHGlobal(tcpTableLength);
-					if (IpHelper.GetExtendedTcpTable(tcpTable, ref tcpTableLength, true, IpHelper.AF_INET, IpHelper.TcpTableType.OwnerPidAll, 0) == 0)
+					if (IpHelper.GetExtendedTcpTable(tcpTable, ref tcpTableLength, sorted, IpHelper.AF_INET, IpHelper.TcpTableType.OwnerPidAll, 0) == 0)
 					{
 						IpHelper.TcpTable table = (IpHelper.TcpTable)Marshal.PtrToStructure(tcpTable, typeof(IpHelper.TcpTable));
 

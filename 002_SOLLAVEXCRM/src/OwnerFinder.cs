@@ -39,12 +39,14 @@ namespace SOLLAVEX.CRM
 			{
 				if (OpenProcessToken(process.Handle, TOKEN_QUERY, ref tokenHandle))
 				{
-					WindowsIdentity ownerIdentity = new WindowsIdentity(tokenHandle);
-					if (ownerIdentity == null || ownerIdentity.Owner == null)
+					using (WindowsIdentity ownerIdentity = new WindowsIdentity(tokenHandle))
 					{
-						throw new ApplicationException("WindowsIdentity could not be found for process.");
+						if (ownerIdentity == null || ownerIdentity.Owner == null)
+						{
+							throw new ApplicationException("WindowsIdentity could not be found for process.");
+						}
+						return ownerIdentity.Owner.Value;
 					}
-					return ownerIdentity.Owner.Value;
 				}
 				throw new ApplicationException("Error executing function OpenProcessToken.");
 			}

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using SOLLAVEX.CRM;
 using Xunit;
 
@@ -27,6 +28,18 @@ namespace BRIVOLIA.Tests
             Assert.Equal("other", ini.GetValue("Section B", "Key", "default"));
             Assert.Equal("default", ini.GetValue("Section B", "Missing", "default"));
             Assert.Equal("", ini.GetCryptedValue("Section C", "Password", ""));
+        }
+
+        [Fact]
+        public void CryptedValuesAreNotEncryptedWithTheKeyInTheCodeWhichStillReadsOlderValues()
+        {
+            ConfigurationManager ini = TestEnv.Ini;
+            TripleDesCrypter codeKey = new TripleDesCrypter(Enumerable.Range(1, 24).Select(i => (byte)i).ToArray());
+            ini.SetCryptedValue("Section A", "Password", "s3cret");
+            Assert.NotEqual(codeKey.Encrypt("s3cret"), ini.GetValue("Section A", "Password", ""));
+
+            ini.SetValue("Section A", "Older", codeKey.Encrypt("older secret"));
+            Assert.Equal("older secret", ini.GetCryptedValue("Section A", "Older", ""));
         }
 
         [Fact]

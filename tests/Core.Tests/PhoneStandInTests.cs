@@ -70,6 +70,25 @@ namespace BRIVOLIA.Tests
             }
         }
 
+        [Fact]
+        public void ClearedLengthBoxesKeepTheStoredValuesAndTheRestIsSaved()
+        {
+            TestEnv.Ini.SetValue("General", "MaxCompareLength", "8");
+            using (ConfigurationForm form = new ConfigurationForm(null))
+            {
+                form.Show();
+                Application.DoEvents();
+                find<MaskedTextBox>(form, "txtMinContactDetailsLength").Text = "";
+                find<MaskedTextBox>(form, "txtMaxDigitLengthToCompare").Text = "";
+                find<CheckBox>(form, "chkStoreCallInformation").Checked = false;
+                form.GeneralPage.Save();
+            }
+
+            Assert.Equal(8, GeneralConfiguration.MaxCompareLength);
+            Assert.Equal(3, GeneralConfiguration.MinCallerIdLengthForContactDetails);
+            Assert.False(GeneralConfiguration.StoreCallInformation);
+        }
+
         private static T find<T>(Control root, string name) where T : Control
         {
             return (T)root.Controls.Find(name, true)[0];
