@@ -46,6 +46,8 @@ namespace _melvoVio
 
         internal void Close()
         {
+            _handler.OnCallStatusChanged -= _handler_OnCallStatusChanged;
+            _handler.OnMyPhoneStatusChanged -= _handler_OnMyPhoneStatusChanged;
             _tsp.Shutdown();
         }
     }

@@ -29,7 +29,7 @@ namespace _melvoVio
         [CRMPluginDispose]
         public static void Dispose()
         {
-
+            Init(null);
         }
     }
 }

@@ -34,6 +34,7 @@ namespace _melvoVio
 
         private bool _connected = false;
         private RcvState _recv_state = RcvState.Idle;
+        private int _recv_offset;
 
         private object _sync = new object();
 
@@ -75,7 +76,7 @@ namespace _melvoVio
                     data[1] = (byte)(bytes.Length / 256);
                     bytes.CopyTo(data, 2);
                     // The write completes asynchronously; true means queued, not delivered.
-                    _stream.BeginWrite(data, 0, datalen, SendFinished, null);
+                    _stream.BeginWrite(data, 0, datalen, SendFinished, _stream);
                     return true;
                 }
                 catch
@@ -87,7 +88,15 @@ namespace _melvoVio
 
         private void SendFinished(IAsyncResult asyncResult)
         {
-            _stream.EndWrite(asyncResult);
+            try
+            {
+                // Ended on the stream it was begun on, which the loop may have replaced since.
+                ((NamedPipeClientStream)asyncResult.AsyncState).EndWrite(asyncResult);
+            }
+            catch (Exception)
+            {
+                // A broken pipe is found by the read side, which reconnects.
+            }
         }
 
         private void OnConnected()
@@ -124,6 +133,7 @@ namespace _melvoVio
                 if (was_connected && !_stream.IsConnected)
                 {
                     was_connected = false;
+                    _stream.Dispose();
                     CreatePipe();
                     _recv_state = RcvState.Idle;
                     OnDisconnected();
@@ -161,6 +171,7 @@ namespace _melvoVio
                 if (_recv_state == RcvState.Idle)
                 {
                     _recv_state = RcvState.WaitingLength;
+                    _recv_offset = 0;
                     try
                     {
                         var data = new byte[2];
@@ -182,15 +193,20 @@ namespace _melvoVio
 
         private void RecvLength(IAsyncResult asyncResult)
         {
-            // A read of no bytes means the driver closed its end; under Mono IsConnected stays true.
-            if (_stream.EndRead(asyncResult) == 0 || !asyncResult.IsCompleted) { Reset(); return; }
             try
             {
+                // A read of no bytes means the driver closed its end; under Mono IsConnected stays true.
+                var read = _stream.EndRead(asyncResult);
+                if (read == 0 || !asyncResult.IsCompleted) { Reset(); return; }
                 var bytes = (byte[]) asyncResult.AsyncState;
+                // A read may return one byte of the two; the other is read next.
+                _recv_offset += read;
+                if (_recv_offset < bytes.Length) { _stream.BeginRead(bytes, _recv_offset, bytes.Length - _recv_offset, RecvLength, bytes); return; }
                 // Same little-endian order as the sender: bytes 06 00 give 6.
                 var len = (uint)(bytes[0] + bytes[1] * 256);
                 var buffer = new byte[len];
                 _recv_state = RcvState.WaitingData;
+                _recv_offset = 0;
                 _stream.BeginRead(buffer, 0, buffer.Length, RecvData, buffer);
             }
             catch (Exception)
@@ -201,11 +217,27 @@ namespace _melvoVio
 
         private void RecvData(IAsyncResult asyncResult)
         {
-            _stream.EndRead(asyncResult);
-            if (!asyncResult.IsCompleted) { Reset(); return; }
-            var data = (byte[])asyncResult.AsyncState;
+            try
+            {
+                var read = _stream.EndRead(asyncResult);
+                if (!asyncResult.IsCompleted) { Reset(); return; }
+                var data = (byte[])asyncResult.AsyncState;
+                // A read may return part of the message; the rest is read before it is handled.
+                _recv_offset += read;
+                if (_recv_offset < data.Length)
+                {
+                    if (read == 0) { Reset(); return; }
+                    _stream.BeginRead(data, _recv_offset, data.Length - _recv_offset, RecvData, data);
+                    return;
+                }
+            }
+            catch (Exception)
+            {
+                Reset();
+                return;
+            }
             // Handlers run on the I/O callback thread before the next read is posted.
-            OnMessageReceived(Encoding.Unicode.GetString(data));
+            OnMessageReceived(Encoding.Unicode.GetString((byte[])asyncResult.AsyncState));
             _recv_state = RcvState.Idle;
             _wait.Set();
         }

@@ -1,6 +1,7 @@
 // Stand-in for the BRIVOLIA phone, the host program that loads the CRM plug-ins. It loads a
 // plug-in assembly, calls its [CRMPluginInitializer] with this call handler, turns typed lines
-// into call events and prints every MakeCall and DropCall that a plug-in asks for.
+// into call events and prints every MakeCall and DropCall that a plug-in asks for. When it quits,
+// it calls the plug-in's [CRMPluginDispose] method, if it has one.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -72,6 +73,19 @@ namespace BRIVOLIA.PhoneStandIn
             init.Invoke(null, new object[] { this });
             this.print("Loaded " + loader.FullName);
             return loader;
+        }
+
+        /// <summary>
+        /// Calls the loader's [CRMPluginDispose] method, if it has one, as the phone does when it quits.
+        /// </summary>
+        public void Unload(Type loader)
+        {
+            MethodInfo dispose = loader.GetMethods(BindingFlags.Public | BindingFlags.Static)
+                .FirstOrDefault(m => m.GetCustomAttributes(typeof(CRMPluginDisposeAttribute), false).Length > 0);
+            if (dispose != null)
+            {
+                dispose.Invoke(null, null);
+            }
         }
 
         public CallStatus MakeCall(string destination)

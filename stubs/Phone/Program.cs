@@ -26,9 +26,10 @@ namespace BRIVOLIA.PhoneStandIn
             }
 
             Phone phone = new Phone();
+            Type loader;
             try
             {
-                phone.Load(Path.GetFullPath(args[0]));
+                loader = phone.Load(Path.GetFullPath(args[0]));
             }
             catch (Exception ex)
             {
@@ -50,6 +51,7 @@ namespace BRIVOLIA.PhoneStandIn
                     Console.WriteLine("Error: " + ex.Message);
                 }
             }
+            phone.Unload(loader);
             return 0;
         }
     }

@@ -1,8 +1,11 @@
 using System;
 using System.IO;
+using System.IO.Pipes;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using _melvoVio;
 using BRIVOLIA.PhoneStandIn;
 using BRIVOLIA.TspStandIn;
@@ -148,6 +151,63 @@ namespace BRIVOLIA.Tests
         {
             this.f.Phone.FailMakeCall = true;
             Assert.Equal("Error", this.f.MakeCall("5550000", "14")["status"]);
+        }
+
+        private static PipeMessage read(NamedPipeServerStream pipe)
+        {
+            Task<PipeMessage> reading = Task.Run(() =>
+            {
+                byte[] length = new byte[2];
+                pipe.Read(length, 0, 2);
+                byte[] text = new byte[length[0] + length[1] * 256];
+                for (int read = 0; read < text.Length; read += pipe.Read(text, read, text.Length - read)) { }
+                return TapiFixture.Parse(Encoding.Unicode.GetString(text));
+            });
+            Assert.True(reading.Wait(5000), "a whole answer from the plug-in");
+            return reading.Result;
+        }
+
+        [Fact]
+        public void MessagesArrivingInPiecesAreReadWholeAndDisposeLetsGoOfPipeAndPhone()
+        {
+            Phone phone = new Phone { Writer = TextWriter.Null };
+            phone.Load(Path.Combine(TestEnv.BinFolder, "melvoVio.dll"));
+            this.f.Driver.Stop();
+            try
+            {
+                using (NamedPipeServerStream pipe = new NamedPipeServerStream(TspDriver.PipeName, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous))
+                {
+                    pipe.WaitForConnection();
+                    byte[] hello = Encoding.Unicode.GetBytes("cmd=SRVHELLO");
+                    pipe.Write(new byte[] { (byte)hello.Length, 0 }, 0, 2);
+                    pipe.Write(hello, 0, 10);
+                    Thread.Sleep(300);
+                    pipe.Write(hello, 10, hello.Length - 10);
+                    Assert.Equal("CLIHELLO", read(pipe)["reply"]);
+
+                    byte[] make = Encoding.Unicode.GetBytes("cmd=MAKE-CALL,number=5552222,callid=20");
+                    pipe.Write(new byte[] { (byte)make.Length }, 0, 1);
+                    Thread.Sleep(300);
+                    pipe.Write(new byte[] { 0 }, 0, 1);
+                    pipe.Write(make, 0, make.Length);
+                    Assert.Equal("5552222", read(pipe)["number"]);
+                    Assert.Contains("MakeCall 5552222", phone.Output);
+
+                    // the host disposes the plug-in: its line lets go of the pipe and of the phone's events
+                    phone.Unload(typeof(TapiPluginLoader));
+                    Task closed = Task.Run(() => { while (pipe.Read(new byte[64], 0, 64) > 0) { } });
+                    Assert.True(closed.Wait(5000), "the plug-in to close the pipe");
+                    Assert.Null(typeof(Phone).GetField("OnCallStatusChanged", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(phone));
+                }
+            }
+            finally
+            {
+                int mark = this.f.Mark();
+                this.f.Driver.Start();
+                this.f.Phone.Load(Path.Combine(TestEnv.BinFolder, "melvoVio.dll"));
+                this.f.Phone.SetStatus(MyPhoneStatus.Ready);
+                this.f.WaitForHello(mark);
+            }
         }
 
         [Fact]
