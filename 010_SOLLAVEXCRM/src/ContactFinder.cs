@@ -24,6 +24,11 @@ namespace SOLLAVEX.CRM
 		/// pages, or has failed.
 		/// </summary>
 		private AutoResetEvent[] waitHandles = new AutoResetEvent[3];
+		/// <summary>
+		/// Tags the queries of the current lookup. Completions carrying another tag belong to an
+		/// earlier lookup, or to another finder on the same binding, and are ignored.
+		/// </summary>
+		private object lookup;
 		
 		#region Constructors
 
@@ -79,11 +84,11 @@ namespace SOLLAVEX.CRM
 
 		private void binding_queryCompleted(object sender, queryCompletedEventArgs e)
 		{
-			// Ignore completions that arrive before the first lookup has created the handles.
-			if(waitHandles[0] == null || waitHandles[1] == null || waitHandles[2] == null)
+			LookupInfo lookupInfo = (LookupInfo)e.UserState;
+			// Ignore completions of queries that this finder's current lookup did not launch.
+			if(lookupInfo.Lookup != lookup)
 				return;
 
-			LookupInfo lookupInfo = (LookupInfo)e.UserState;
 			ContactTypes contactType = lookupInfo.ContactType;
 
 			if (e.Cancelled || e.Error != null)
@@ -106,20 +111,21 @@ namespace SOLLAVEX.CRM
 				else
 					searchInAccounts(lookupInfo.Index, e.Result);
 			}
-			catch(Exception)
+			catch(Exception ex)
 			{
-				// A failure while matching or requesting the next page still releases the slot, so
-				// the caller never waits on it forever.
+				// A failure while matching or requesting the next page is logged and still releases
+				// the slot, so the caller never waits on it forever.
+				LogHelper.Log(Environment.SpecialFolder.ApplicationData, "Salesforce.log", "Error: " + ex);
 				waitHandles[lookupInfo.Index].Set();
 			}
 		}
 
 		private void binding_queryMoreCompleted(object sender, queryMoreCompletedEventArgs e)
 		{
-			if (waitHandles[0] == null || waitHandles[1] == null || waitHandles[2] == null)
+			LookupInfo lookupInfo = (LookupInfo)e.UserState;
+			if (lookupInfo.Lookup != lookup)
 				return;
 
-			LookupInfo lookupInfo = (LookupInfo)e.UserState;
 			ContactTypes contactType = lookupInfo.ContactType;
 
 			if (e.Cancelled || e.Error != null)
@@ -141,8 +147,9 @@ namespace SOLLAVEX.CRM
 				else
 					searchInAccounts(lookupInfo.Index, e.Result);
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				LogHelper.Log(Environment.SpecialFolder.ApplicationData, "Salesforce.log", "Error: " + ex);
 				waitHandles[lookupInfo.Index].Set();
 			}
 		}
@@ -180,7 +187,7 @@ namespace SOLLAVEX.CRM
 				if (contactQueryResult.done == true)
 					waitHandles[index].Set();
 				else
-					binding.queryMoreAsync(contactQueryResult.queryLocator, new LookupInfo(index, ContactTypes.Contact));
+					binding.queryMoreAsync(contactQueryResult.queryLocator, new LookupInfo(index, ContactTypes.Contact, lookup));
 			}
 			else
 				waitHandles[index].Set();
@@ -214,7 +221,7 @@ namespace SOLLAVEX.CRM
 				if (leadQueryResult.done == true)
 					waitHandles[index].Set();
 				else
-					binding.queryMoreAsync(leadQueryResult.queryLocator, new LookupInfo(index, ContactTypes.Lead));
+					binding.queryMoreAsync(leadQueryResult.queryLocator, new LookupInfo(index, ContactTypes.Lead, lookup));
 			}
 			else
 				waitHandles[index].Set();
@@ -248,21 +255,26 @@ namespace SOLLAVEX.CRM
 				if (accountQueryResult.done == true)
 					waitHandles[index].Set();
 				else
-					binding.queryMoreAsync(accountQueryResult.queryLocator, new LookupInfo(index, ContactTypes.Account));
+					binding.queryMoreAsync(accountQueryResult.queryLocator, new LookupInfo(index, ContactTypes.Account, lookup));
 			}
 			else
 				waitHandles[index].Set();
 		}
 
 		/// <summary>
-		/// Clears the previous call's results and arms fresh handles before any query is launched.
+		/// Clears the previous call's results, tags a new lookup and rearms the handles before any
+		/// query is launched.
 		/// </summary>
 		private void initializeAsyncQuery()
 		{
+			lookup = new object();
 			for(int i = 0; i < waitHandles.Length; i++)
 			{
 				results[i] = null;
-				waitHandles[i] = new AutoResetEvent(false);
+				if (waitHandles[i] == null)
+					waitHandles[i] = new AutoResetEvent(false);
+				else
+					waitHandles[i].Reset();
 			}
 		}
 
@@ -303,15 +315,15 @@ namespace SOLLAVEX.CRM
 			if(lookupContactsOrder == index)
 				binding.queryAsync(string.Format("select Id, AssistantPhone, Fax, HomePhone, MobilePhone, OtherPhone, Phone from Contact " +
 					"where AssistantPhone like '%{0}' or Fax like '%{0}' or HomePhone like '%{0}' or MobilePhone like '%{0}' or OtherPhone like '%{0}' or Phone like '%{0}' or " +                        
-					"AssistantPhone = 'skype:{1}' or Fax = 'skype:{1}' or HomePhone = 'skype:{1}' or MobilePhone = 'skype:{1}' or OtherPhone = 'skype:{1}' or Phone = 'skype:{1}'", likeCriteria, number), new LookupInfo(index, ContactTypes.Contact));
+					"AssistantPhone = 'skype:{1}' or Fax = 'skype:{1}' or HomePhone = 'skype:{1}' or MobilePhone = 'skype:{1}' or OtherPhone = 'skype:{1}' or Phone = 'skype:{1}'", likeCriteria, number), new LookupInfo(index, ContactTypes.Contact, lookup));
 			else if(lookupLeadsOrder == index)
 				binding.queryAsync(string.Format("select Id, Fax, MobilePhone, Phone from Lead where IsConverted = false and " + 
 					"(Fax like '%{0}' or MobilePhone like '%{0}' or Phone like '%{0}' or " + 
-					"Fax = 'skype:{1}' or MobilePhone = 'skype:{1}' or Phone = 'skype:{1}')", likeCriteria, number), new LookupInfo(index, ContactTypes.Lead));
+					"Fax = 'skype:{1}' or MobilePhone = 'skype:{1}' or Phone = 'skype:{1}')", likeCriteria, number), new LookupInfo(index, ContactTypes.Lead, lookup));
 			else if(lookupAccountsOrder == index)
 				binding.queryAsync(string.Format("select Id, Fax, Phone from Account where " +
 					"(Fax like '%{0}' or Phone like '%{0}' or " +
-					"Fax = 'skype:{1}' or Phone = 'skype:{1}')", likeCriteria, number), new LookupInfo(index, ContactTypes.Account));
+					"Fax = 'skype:{1}' or Phone = 'skype:{1}')", likeCriteria, number), new LookupInfo(index, ContactTypes.Account, lookup));
 			else
 				waitHandles[index].Set();
 		}

@@ -54,9 +54,9 @@ namespace SOLLAVEX.CRM
 			customField.typeSpecified = true;
 
 			// The localized label is itself a format string, and its {0} receives the phone field
-			// name.
+			// name. The values are URL-encoded, so a '+', a space or an '&' reaches the plug-in as is.
 			customField.formula = string.Format(
-				"HYPERLINK(\"http://localhost:{0}/SalesforceAPI.aspx?UserAccount=\"& $User.Username &\"&Destination=\"&{1}&\"&{2}=\"&Id,\"{3}\")", 
+				"HYPERLINK(\"http://localhost:{0}/SalesforceAPI.aspx?UserAccount=\"& URLENCODE($User.Username) &\"&Destination=\"&URLENCODE({1})&\"&{2}=\"&Id,\"{3}\")", 
 				port, 
 				phoneFieldName, 
 				getFieldId(contactType),

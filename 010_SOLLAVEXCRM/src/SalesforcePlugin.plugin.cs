@@ -93,7 +93,7 @@ namespace SOLLAVEX.CRM
                                         if (part.StartsWith("Destination="))
                                         {
                                             if (part.Length > 12)
-                                                destination = part.Substring(12).Replace("%20", " ");
+                                                destination = Uri.UnescapeDataString(part.Substring(12));
                                         }
                                         else if (part.StartsWith("LeadId="))
                                         {

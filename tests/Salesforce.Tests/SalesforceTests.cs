@@ -156,6 +156,7 @@ namespace BRIVOLIA.Tests
             XElement[] fields = this.fx.AtStart.Root.Elements("CustomField").ToArray();
             Assert.Equal(new[] { 6, 3, 2 }, new[] { "Contact.", "Lead.", "Account." }.Select(o => fields.Count(f => ((string)f.Attribute("fullName")).StartsWith(o))));
             Assert.All(fields, f => Assert.Contains("HYPERLINK(\"http://localhost:47280/SalesforceAPI.aspx?UserAccount=", (string)f.Attribute("formula")));
+            Assert.All(fields, f => Assert.Contains("&Destination=\"&URLENCODE(", (string)f.Attribute("formula")));
             Assert.All(fields, f => Assert.Equal("1", (string)f.Attribute("Saves")));
             Assert.Single(this.fx.AtStart.Root.Elements("Session"));
 
@@ -165,6 +166,8 @@ namespace BRIVOLIA.Tests
             this.ring("0700 000001");
             TestEnv.WaitFor(() => this.fx.Records().Root.Elements("CustomField").All(f => (string)f.Attribute("Saves") == "2"), "the fields updated");
             Assert.Equal(11, this.fx.Records().Root.Elements("CustomField").Count());
+            // the ring's lookup ends before the next test rewrites the records
+            TestEnv.WaitForLog("Salesforce.log", "0700 000001: No Salesforce record was found for this phone number.");
         }
 
         [Fact]
@@ -263,6 +266,43 @@ namespace BRIVOLIA.Tests
             Assert.Contains("The call request has no destination number.", get("/SalesforceAPI.aspx?UserAccount=u&Destination=&ContactId=" + Contact1));
             Assert.Contains("HTTP/1.1 200 OK", get("/favicon.ico"));
             Assert.DoesNotContain("Data received could not be processed", TestEnv.Log("Salesforce.log"));
+
+            // the field's link encodes the number: '+' and spaces arrive as they are stored
+            get("/SalesforceAPI.aspx?UserAccount=u&Destination=%2B39%2002%20555%201234&ContactId=" + Contact1);
+            TestEnv.WaitFor(() => { lock (this.fx.Phone.Output) { return this.fx.Phone.Output.Any(l => l.EndsWith(" out 39025551234 Dialing")); } }, "the encoded number dialled");
+            TestEnv.WaitForLog("Salesforce.log", "Requesting outbound call to destination: +39 02 555 1234");
+            lock (this.fx.Phone.Output)
+            {
+                dialing = this.fx.Phone.Output.Last(l => l.EndsWith(" out 39025551234 Dialing"));
+            }
+            TestEnv.WaitForLog("Salesforce.log", "Outbound Call added to table.");
+            this.fx.Phone.End(dialing.Split(' ')[1]);
+            waitForTasks(2);
+        }
+
+        [Fact]
+        public void LateQueriesOfALookupThatMatchedEarlyDoNotEndTheNextLookup()
+        {
+            // the first lookup matches in slot 0 while its slot 1 still pages through leads; the
+            // second lookup's own lead is on the last of many pages
+            Setup(this.fx, 2, new[] { record("Contact", Contact1, "Phone", "+39 02 555 1234") }
+                .Concat(Enumerable.Range(0, 40).Select(i => record("Lead", "00Q000000001" + i.ToString("000") + "AAA", "Phone", "+1 212 1" + i.ToString("00") + " 1234")))
+                .Concat(Enumerable.Range(0, 80).Select(i => record("Lead", "00Q000000002" + i.ToString("000") + "AAA", "Phone", "+1 212 2" + i.ToString("00") + " 5678")))
+                .Concat(new[] { record("Lead", "00Q000000000499AAA", "Phone", "+39 02 999 5678") }).ToArray());
+            SOLLAVEX.CRM.enterprise.SforceService binding = new SOLLAVEX.CRM.enterprise.SforceService();
+            SOLLAVEX.CRM.enterprise.LoginResult login = binding.login("agent@example.org", "secretTOKEN42");
+            binding.Url = login.serverUrl;
+            binding.SessionHeaderValue = new SOLLAVEX.CRM.enterprise.SessionHeader { sessionId = login.sessionId };
+
+            using (ContactFinder first = new ContactFinder(binding))
+            {
+                Assert.Equal(Contact1, first.GetContactInformation("+39025551234", 4).Id);
+            }
+            using (ContactFinder second = new ContactFinder(binding))
+            {
+                ContactInfo lead = second.GetContactInformation("+39029995678", 4);
+                Assert.Equal("00Q000000000499AAA", lead == null ? null : lead.Id);
+            }
         }
 
         [Fact]
