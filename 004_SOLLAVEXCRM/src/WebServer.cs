@@ -37,7 +37,8 @@ namespace SOLLAVEX.CRM
             sb.AppendLine(String.Format("Date: {0}", now.ToString("R")));
             // The empty line ends the headers and must come before the body.
             sb.AppendLine();
-            sb.AppendLine(contentText);
+            // The body is exactly Content-Length long: no line end follows it.
+            sb.Append(contentText);
 
             tcpServer.Send(index, sb.ToString());
         }

@@ -33,6 +33,8 @@ namespace SOLLAVEX.CRM
                     throw new ApplicationException("BRIVOLIAPhone for Windows could not be detected.");
                 }
                 LocalizedResourceManager.StartupPath = phoneKey.GetValue("Path") as string;
+                phoneKey.Close();
+                baseKey.Close();
 
                 NetNamedPipeBinding binding = new NetNamedPipeBinding();
                 // The process owner id is added to the pipe name so each user session gets its own
@@ -47,7 +49,12 @@ namespace SOLLAVEX.CRM
             }
             catch (Exception ex)
             {
-                //just report the error and quit loading this plugin
+                //release a host that failed to open, report the error and quit loading this plugin
+                if (serviceHost != null)
+                {
+                    serviceHost.Abort();
+                    serviceHost = null;
+                }
                 MessageBox.Show("Error loading plug-in for BRIVOLIA Phone System:\n\n" + ex.ToString(),
                     "BRIVOLIA Plugins", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }

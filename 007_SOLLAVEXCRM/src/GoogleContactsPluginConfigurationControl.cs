@@ -115,7 +115,7 @@ namespace SOLLAVEX.CRM
         public override void Save()
         {
             #region Generate Access Token from Authorization Code
-            // A new token pair is fetched only after Authorize was clicked in this panel instance.
+            // A new token pair is fetched only after Authorize was clicked in this panel instance, once.
             if (this.oAuth2Parameters != null)
             {
                 if (!string.IsNullOrEmpty(this.txtAuthorizationCode.Text))
@@ -129,6 +129,8 @@ namespace SOLLAVEX.CRM
                         OAuthUtil.GetAccessToken(this.oAuth2Parameters);
                         this.configurationManager.SetValue("Google Contacts Plug-in", "OAuth2Parameters_AccessToken", this.oAuth2Parameters.AccessToken);
                         this.configurationManager.SetValue("Google Contacts Plug-in", "OAuth2Parameters_RefreshToken", this.oAuth2Parameters.RefreshToken);
+                        // The code is used up: a later save in this panel does not exchange it again.
+                        this.oAuth2Parameters = null;
                     }
                     catch (Exception ex)
                     {

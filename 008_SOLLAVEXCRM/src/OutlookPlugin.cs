@@ -39,6 +39,7 @@ namespace SOLLAVEX.CRM
 
             LogHelper.Log(Environment.SpecialFolder.ApplicationData, "Microsoft Outlook Plugin.log", "Creating Outlook add-in registry entries...");
 
+            baseKey.Close();
             baseKey = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry32);
             RegistryKey folder1RegistrySubKey = baseKey.CreateSubKey("Software", RegistryKeyPermissionCheck.ReadWriteSubTree);
             RegistryKey folder2RegistrySubKey = folder1RegistrySubKey.CreateSubKey("Microsoft");
@@ -54,6 +55,11 @@ namespace SOLLAVEX.CRM
             // The "|vstolocal" suffix makes VSTO run the add-in from this folder instead of the
             // ClickOnce cache.
             addInRegistrySubKey.SetValue("Manifest", Path.Combine(addInPath, "BRIVOLIA Outlook Addin.vsto") + "|vstolocal", RegistryValueKind.String);
+
+            foreach (RegistryKey key in new RegistryKey[] { threeCXInsRegKey, addInRegistrySubKey, folder5RegistrySubKey, folder4RegistrySubKey, folder3RegistrySubKey, folder2RegistrySubKey, folder1RegistrySubKey, baseKey })
+            {
+                key.Close();
+            }
 
             LogHelper.Log(Environment.SpecialFolder.ApplicationData, "Microsoft Outlook Plugin.log", "Outlook add-in registry entries successfully created.");
         }
@@ -156,19 +162,21 @@ namespace SOLLAVEX.CRM
                     throw new ApplicationException(LocalizedResourceManager.GetString("Microsoft Outlook Plugin", "OutlookPlugin.Error.OutlookAddinIsNotRunning"));
                 }
 
+                IOutlookServiceProvider serviceProvider = null;
                 try
                 {
                     if (GeneralConfiguration.IsDebugEnabled)
                     {
                         LogHelper.Log(Environment.SpecialFolder.ApplicationData, "Microsoft Outlook Plugin.log", "Getting Service Provider");
                     }
-                    IOutlookServiceProvider serviceProvider = OutlookHelper.GetServiceProvider();
+                    serviceProvider = OutlookHelper.GetServiceProvider();
 
                     if (GeneralConfiguration.IsDebugEnabled)
                     {
                         LogHelper.Log(Environment.SpecialFolder.ApplicationData, "Microsoft Outlook Plugin.log", "Invoking add-in method via RPC");
                     }
                     serviceProvider.ShowContactRecord(contactNumber, createIfNotFound);
+                    ((IClientChannel)serviceProvider).Close();
 
                     if (GeneralConfiguration.IsDebugEnabled)
                     {
@@ -182,6 +190,14 @@ namespace SOLLAVEX.CRM
                         LogHelper.Log(Environment.SpecialFolder.ApplicationData, "Microsoft Outlook Plugin.log", "RPC method invocation error - FaultException: " + ErrorHelper.GetErrorDescription(faultE));
                     }
                     throw new ApplicationException("Error connecting to Microsoft Outlook.", faultE);
+                }
+                finally
+                {
+                    // Each call has its own channel; one that was not closed above is aborted.
+                    if (serviceProvider != null)
+                    {
+                        ((IClientChannel)serviceProvider).Abort();
+                    }
                 }
             }
 
@@ -206,19 +222,21 @@ namespace SOLLAVEX.CRM
                     throw new ApplicationException(LocalizedResourceManager.GetString("Microsoft Outlook Plugin", "OutlookPlugin.Error.OutlookAddinIsNotRunning"));
                 }
 
+                IOutlookServiceProvider serviceProvider = null;
                 try
                 {
                     if (GeneralConfiguration.IsDebugEnabled)
                     {
                         LogHelper.Log(Environment.SpecialFolder.ApplicationData, "Microsoft Outlook Plugin.log", "Getting Service Provider");
                     }
-                    IOutlookServiceProvider serviceProvider = OutlookHelper.GetServiceProvider();
+                    serviceProvider = OutlookHelper.GetServiceProvider();
 
                     if (GeneralConfiguration.IsDebugEnabled)
                     {
                         LogHelper.Log(Environment.SpecialFolder.ApplicationData, "Microsoft Outlook Plugin.log", "Invoking add-in method via RPC");
                     }
                     serviceProvider.StoreCallInformation(callInformation);
+                    ((IClientChannel)serviceProvider).Close();
 
                     if (GeneralConfiguration.IsDebugEnabled)
                     {
@@ -232,6 +250,14 @@ namespace SOLLAVEX.CRM
                         LogHelper.Log(Environment.SpecialFolder.ApplicationData, "Microsoft Outlook Plugin.log", "RPC method invocation error - FaultException: " + ErrorHelper.GetErrorDescription(faultE));
                     }
                     throw new ApplicationException("Error connecting to Microsoft Outlook.", faultE);
+                }
+                finally
+                {
+                    // Each call has its own channel; one that was not closed above is aborted.
+                    if (serviceProvider != null)
+                    {
+                        ((IClientChannel)serviceProvider).Abort();
+                    }
                 }
             }
         }

@@ -36,6 +36,8 @@ namespace SOLLAVEX.CRM
 		
 		public void Login(String userName, String password, int timeoutSeconds)
 		{
+		  // A new login replaces the service, so the session is inactive until it succeeds.
+		  isActive = false;
 		  try
 		  {
 			  service = new ExchangeService(ExchangeVersion.Exchange2010_SP2);
@@ -131,16 +133,18 @@ namespace SOLLAVEX.CRM
 			{
 				if (createIfNotFound)
 				{
-					EnterContactNameForm form = new EnterContactNameForm();
-					// Cancelling the name dialog is reported the same way as a contact that was
-					// not found.
-					if (form.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+					using (EnterContactNameForm form = new EnterContactNameForm())
 					{
-						contact = createNewContactRecord(form.ContactName, contactNumber);
-					}
-					else
-					{
-						throw new ApplicationException(LocalizedResourceManager.GetString("Office365 Plugin", "Office365Session.Error.ContactNotFound"));
+						// Cancelling the name dialog is reported the same way as a contact that was
+						// not found.
+						if (form.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+						{
+							contact = createNewContactRecord(form.ContactName, contactNumber);
+						}
+						else
+						{
+							throw new ApplicationException(LocalizedResourceManager.GetString("Office365 Plugin", "Office365Session.Error.ContactNotFound"));
+						}
 					}
 				}
 				else
@@ -196,9 +200,9 @@ namespace SOLLAVEX.CRM
 					 String.Format(LocalizedResourceManager.GetString("Office365 Plugin", "Office365Session.Activities.NotAnweredOutboundCallText"), callInformation.ContactNumber, callInformation.Start, Math.Ceiling((callInformation.End - callInformation.Start).TotalMinutes));
 
 			StringBuilder bodyText = new StringBuilder();
-			// An empty body becomes just the note. A plain-text body is rebuilt with "<br/>" after
-			// each non-empty line, dropping blank lines, before the note is added. An HTML body
-			// gets the note inserted before its closing tag.
+			// An empty body becomes just the note. A plain-text body is rebuilt, HTML-encoded, with
+			// "<br/>" after each non-empty line, dropping blank lines, before the note is added. An
+			// HTML body gets the note inserted before its closing tag, in any case, or at its end.
 			if (String.IsNullOrEmpty(contact.Body.Text))
 			{
 				bodyText.Append(activityText);
@@ -210,7 +214,7 @@ namespace SOLLAVEX.CRM
 				{
 					if (!String.IsNullOrEmpty(line))
 					{
-						bodyText.Append(line);
+						bodyText.Append(System.Web.HttpUtility.HtmlEncode(line));
 						bodyText.Append("<br/>");
 					}
 				}
@@ -218,7 +222,8 @@ namespace SOLLAVEX.CRM
 			}
 			else
 			{
-				bodyText.Append(contact.Body.Text.Replace("</body>", "<br/>" + activityText + "</body>"));
+				int bodyEnd = contact.Body.Text.LastIndexOf("</body>", StringComparison.OrdinalIgnoreCase);
+				bodyText.Append(contact.Body.Text.Insert(bodyEnd < 0 ? contact.Body.Text.Length : bodyEnd, "<br/>" + activityText));
 			}
 			
 			// The body is always written back as HTML, so a plain-text body is converted once.

@@ -108,58 +108,62 @@ namespace SOLLAVEX.CRM
 
                                     ContactInfo destination = null;
 
-                                    switch (entityType)
+                                    // The session is shared with the call handlers, which use it under the same lock.
+                                    lock (lockObj)
                                     {
-                                        case "account":
-                                            try
-                                            {
-                                                destination = session.GetContactByAccountId(phoneType, entityId);
-                                            }
-                                            catch (System.Security.SecurityException ex)
-                                            {
-                                                LogHelper.Log(Environment.SpecialFolder.ApplicationData, "SugarCRM.log", "Login error retrieving account, restarting session and retrying: " + ErrorHelper.GetErrorDescription(ex));
+                                        switch (entityType)
+                                        {
+                                            case "account":
+                                                try
+                                                {
+                                                    destination = session.GetContactByAccountId(phoneType, entityId);
+                                                }
+                                                catch (System.Security.SecurityException ex)
+                                                {
+                                                    LogHelper.Log(Environment.SpecialFolder.ApplicationData, "SugarCRM.log", "Login error retrieving account, restarting session and retrying: " + ErrorHelper.GetErrorDescription(ex));
 
-                                                session.Logout();
-                                                session.Login(server, port, userName, password);
+                                                    session.Logout();
+                                                    session.Login(server, port, userName, password);
 
-                                                destination = session.GetContactByAccountId(phoneType, entityId);
-                                            }
-                                            break;
+                                                    destination = session.GetContactByAccountId(phoneType, entityId);
+                                                }
+                                                break;
 
-                                        case "contact":
-                                            try
-                                            {
-                                                destination = session.GetContactByContactId(phoneType, entityId);
-                                            }
-                                            catch (System.Security.SecurityException ex)
-                                            {
-                                                LogHelper.Log(Environment.SpecialFolder.ApplicationData, "SugarCRM.log", "Login error retrieving contact, restarting session and retrying: " + ErrorHelper.GetErrorDescription(ex));
+                                            case "contact":
+                                                try
+                                                {
+                                                    destination = session.GetContactByContactId(phoneType, entityId);
+                                                }
+                                                catch (System.Security.SecurityException ex)
+                                                {
+                                                    LogHelper.Log(Environment.SpecialFolder.ApplicationData, "SugarCRM.log", "Login error retrieving contact, restarting session and retrying: " + ErrorHelper.GetErrorDescription(ex));
 
-                                                session.Logout();
-                                                session.Login(server, port, userName, password);
+                                                    session.Logout();
+                                                    session.Login(server, port, userName, password);
 
-                                                destination = session.GetContactByContactId(phoneType, entityId);
-                                            }
-                                            break;
+                                                    destination = session.GetContactByContactId(phoneType, entityId);
+                                                }
+                                                break;
 
-                                        case "lead":
-                                            try
-                                            {
-                                                destination = session.GetContactByLeadId(phoneType, entityId);
-                                            }
-                                            catch (System.Security.SecurityException ex)
-                                            {
-                                                LogHelper.Log(Environment.SpecialFolder.ApplicationData, "SugarCRM.log", "Login error retrieving lead, restarting session and retrying: " + ErrorHelper.GetErrorDescription(ex));
+                                            case "lead":
+                                                try
+                                                {
+                                                    destination = session.GetContactByLeadId(phoneType, entityId);
+                                                }
+                                                catch (System.Security.SecurityException ex)
+                                                {
+                                                    LogHelper.Log(Environment.SpecialFolder.ApplicationData, "SugarCRM.log", "Login error retrieving lead, restarting session and retrying: " + ErrorHelper.GetErrorDescription(ex));
 
-                                                session.Logout();
-                                                session.Login(server, port, userName, password);
+                                                    session.Logout();
+                                                    session.Login(server, port, userName, password);
 
-                                                destination = session.GetContactByLeadId(phoneType, entityId);
-                                            }
-                                            break;
+                                                    destination = session.GetContactByLeadId(phoneType, entityId);
+                                                }
+                                                break;
 
-                                        default:
-                                            throw new ApplicationException(string.Format(LocalizedResourceManager.GetString("SugarCRM Plugin", "SugarCrmPlugin.Error.InvalidEntityType"), entityType));
+                                            default:
+                                                throw new ApplicationException(string.Format(LocalizedResourceManager.GetString("SugarCRM Plugin", "SugarCrmPlugin.Error.InvalidEntityType"), entityType));
+                                        }
                                     }
 
                                     if (destination == null)
@@ -241,13 +245,15 @@ namespace SOLLAVEX.CRM
 
         private void connectTimerCallback(Object state)
         {
+            // A drop right after the connect below makes a new timer, which must be left running.
+            System.Threading.Timer timer = reconnectTimer;
             try
             {
                 LogHelper.Log(Environment.SpecialFolder.ApplicationData, "SugarCRM.log", "BRIVOLIA Outbound Call Listener is disconnected, trying to re-connect.");
                 tcpClient.Connect(new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, Convert.ToInt32(serviceConfigurationManager.GetValue("BRIVOLIA Outbound Call Listener", "ClientsPort", "47281"))));
                 LogHelper.Log(Environment.SpecialFolder.ApplicationData, "SugarCRM.log", "BRIVOLIA Outbound Call Listener successfully re-connected.");
-                reconnectTimer.Dispose();
-                reconnectTimer = null;
+                timer.Dispose();
+                Interlocked.CompareExchange(ref reconnectTimer, null, timer);
             }
             catch (Exception ex)
             {

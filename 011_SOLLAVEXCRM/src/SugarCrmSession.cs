@@ -153,8 +153,8 @@ namespace SOLLAVEX.CRM {
             u.password = configurationManager.GetValue("SugarCRM Plug-in",
                                                      "SendPassworkInPlainText",
                                                      "False") == "True" ? password : this.computeMd5(password);
-            loginResult = soap.login(u, "BRIVOLIA SugarCRM plug-in");
-            error_value errorValue = loginResult.error;
+            set_entry_result response = soap.login(u, "BRIVOLIA SugarCRM plug-in");
+            error_value errorValue = response.error;
             if(errorValue != null) {
                 int result;
                 // Login accepts a null error or a numeric error of 0. A non-numeric error number
@@ -169,7 +169,8 @@ namespace SOLLAVEX.CRM {
                 }
             }
             // Only set once the login response is accepted, so any exception above leaves the
-            // session inactive.
+            // session inactive and without a session id.
+            loginResult = response;
             this.isActive = true;
         }
 
