@@ -217,11 +217,11 @@ namespace _melvoVio
 
         private void RecvData(IAsyncResult asyncResult)
         {
+            var data = (byte[])asyncResult.AsyncState;
             try
             {
                 var read = _stream.EndRead(asyncResult);
                 if (!asyncResult.IsCompleted) { Reset(); return; }
-                var data = (byte[])asyncResult.AsyncState;
                 // A read may return part of the message; the rest is read before it is handled.
                 _recv_offset += read;
                 if (_recv_offset < data.Length)
@@ -237,7 +237,7 @@ namespace _melvoVio
                 return;
             }
             // Handlers run on the I/O callback thread before the next read is posted.
-            OnMessageReceived(Encoding.Unicode.GetString((byte[])asyncResult.AsyncState));
+            OnMessageReceived(Encoding.Unicode.GetString(data));
             _recv_state = RcvState.Idle;
             _wait.Set();
         }
