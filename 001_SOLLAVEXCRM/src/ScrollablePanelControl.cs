@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace SOLLAVEX.CRM
 {
     [global::System.Windows.Forms.Docking(global::System.Windows.Forms.DockingBehavior.Ask)]
-    [global::System.ComponentModel.Designer(typeof(ScrollAblePanelDesigner))]
+    [global::System.ComponentModel.Designer(typeof(ScrollablePanelDesigner))]
     public partial class ScrollablePanelControl : UserControl
     {
         private Point lastMouseMove;

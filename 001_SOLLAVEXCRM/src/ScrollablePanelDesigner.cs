@@ -9,7 +9,7 @@ namespace SOLLAVEX.CRM
     /// Designer that exposes the inner editable panel of a ScrollablePanelControl so child controls
     /// can be dropped onto it at design time.
     /// </summary>
-    internal class ScrollAblePanelDesigner : ParentControlDesigner
+    internal class ScrollablePanelDesigner : ParentControlDesigner
     {
         public override void Initialize(IComponent component)
         {
