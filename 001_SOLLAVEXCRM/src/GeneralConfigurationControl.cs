@@ -61,7 +61,7 @@ namespace SOLLAVEX.CRM
                 comboOpenMode.Items.Add(LocalizedResourceManager.GetString("BRIVOLIA CRM Integration", "GeneralConfigurationControl.OpenModes.OnRing"));
                 comboOpenMode.Items.Add(LocalizedResourceManager.GetString("BRIVOLIA CRM Integration", "GeneralConfigurationControl.OpenModes.OnAnswer"));
 
-                switch ((ContactDetailsOpenModes)GeneralConfiguration.ContactDetailsOpenMode)
+                switch (GeneralConfiguration.ContactDetailsOpenMode)
                 {
                     case ContactDetailsOpenModes.DontShow:
                         comboOpenMode.SelectedIndex = 0;
@@ -150,8 +150,7 @@ namespace SOLLAVEX.CRM
         {
             // Shared by both masked boxes; the sender is always one of them as wired in
             // InitializeComponent.
-            MaskedTextBox maskedTextBox = sender as MaskedTextBox;
-            maskedTextBox.SelectAll();
+            (sender as MaskedTextBox).SelectAll();
         }
 
 

@@ -46,16 +46,15 @@ namespace SOLLAVEX.CRM
             float scrollLength = scrollContainter.Height - scrollAt.Height - 4;
 
             float currentPositionPercent;
-            Point scrollAtLocation = scrollAt.Location;
-            currentPositionPercent = ((scrollAtLocation.Y - scrollContainter.Location.Y - 2) / scrollLength) * 100;
+            currentPositionPercent = ((scrollAt.Location.Y - scrollContainter.Location.Y - 2) / scrollLength) * 100;
 
-            float scrollFracion;
-            scrollFracion = this.scrollPanel.Height - this.Height;
+            float scrollRange;
+            scrollRange = this.scrollPanel.Height - this.Height;
 
             // Example: a 580 px panel in a 394 px control has 186 px of travel, so at 50% the
             // panel moves to Y = -93; the result is negated so the content shifts upward as the
             // thumb goes down.
-            this.scrollPanel.Location = new Point(this.scrollPanel.Location.X, Convert.ToInt32((scrollFracion / 100) * currentPositionPercent) * -1);
+            this.scrollPanel.Location = new Point(this.scrollPanel.Location.X, Convert.ToInt32((scrollRange / 100) * currentPositionPercent) * -1);
         }
 
         public void HideScrollbar()
@@ -98,17 +97,14 @@ namespace SOLLAVEX.CRM
 
                 if (this.lastMouseMove != newMouseMove)
                 {
-                    Point scrollAtLocation = this.scrollAt.Location;
-
                     // Keeps the thumb 2 px inside both ends of the track.
-                    if (scrollAtLocation.Y + (newMouseMove.Y - this.lastMouseMove.Y) < this.scrollContainter.Location.Y + 2)
+                    if (this.scrollAt.Location.Y + (newMouseMove.Y - this.lastMouseMove.Y) < this.scrollContainter.Location.Y + 2)
                     {
                         this.scrollAt.Location = new Point(this.scrollAt.Location.X, this.scrollContainter.Location.Y + 2);
                     }
                     else 
                     {
-                        Point newscrollAtLocation = this.scrollAt.Location;
-                        if (newscrollAtLocation.Y + (newMouseMove.Y - this.lastMouseMove.Y) > (this.scrollContainter.Height + this.scrollContainter.Location.Y) - this.scrollAt.Height - 2)
+                        if (this.scrollAt.Location.Y + (newMouseMove.Y - this.lastMouseMove.Y) > (this.scrollContainter.Height + this.scrollContainter.Location.Y) - this.scrollAt.Height - 2)
                             this.scrollAt.Location = new Point(this.scrollAt.Location.X, (this.scrollContainter.Height + this.scrollContainter.Location.Y) - this.scrollAt.Height - 2);
                         else
                             this.scrollAt.Location = new Point(this.scrollAt.Location.X, this.scrollAt.Location.Y + (newMouseMove.Y - this.lastMouseMove.Y));
