@@ -102,7 +102,7 @@ namespace SOLLAVEX.CRM
                     actualDestination +
                     "' - Original destination='" + originalDestination + "'"
                 );
-                this.invokeMakeCallOnCallHanlder(this.callHandler, actualDestination);
+                this.invokeMakeCallOnCallHandler(this.callHandler, actualDestination);
 
                 lock (this.lockObj)
                 {
@@ -135,7 +135,7 @@ namespace SOLLAVEX.CRM
         /// </summary>
         /// <param name="callHandler">The call handler on which to invoke the method.</param>
         /// <param name="destination">Destination to dial.</param>
-        protected virtual void invokeMakeCallOnCallHanlder(IMyPhoneCallHandler callHandler, string destination)
+        protected virtual void invokeMakeCallOnCallHandler(IMyPhoneCallHandler callHandler, string destination)
         {
             callHandler.MakeCall(destination);
         }

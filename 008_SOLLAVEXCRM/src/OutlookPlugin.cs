@@ -137,7 +137,7 @@ namespace SOLLAVEX.CRM
         /// <summary>
         /// Passes the destination on as given; no number formatting happens here.
         /// </summary>
-        protected override void invokeMakeCallOnCallHanlder(IMyPhoneCallHandler callHandler, string destination)
+        protected override void invokeMakeCallOnCallHandler(IMyPhoneCallHandler callHandler, string destination)
         {
             callHandler.MakeCall(destination);
         }

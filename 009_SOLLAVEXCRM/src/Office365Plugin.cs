@@ -54,7 +54,7 @@ namespace SOLLAVEX.CRM
 				ThreadPool.QueueUserWorkItem(new WaitCallback(reloadConfiguration));
 		  }
 
-		  protected override void invokeMakeCallOnCallHanlder(IMyPhoneCallHandler callHandler, string destination)
+		  protected override void invokeMakeCallOnCallHandler(IMyPhoneCallHandler callHandler, string destination)
 		  {
 				callHandler.MakeCall(destination);
 		  }

@@ -225,7 +225,7 @@ namespace SOLLAVEX.CRM
             base.onCallStatusChanged(sender, callInfo);
         }
 
-        protected override void invokeMakeCallOnCallHanlder(IMyPhoneCallHandler callHandler, string destination)
+        protected override void invokeMakeCallOnCallHandler(IMyPhoneCallHandler callHandler, string destination)
         {
             callHandler.MakeCall(destination);
         }

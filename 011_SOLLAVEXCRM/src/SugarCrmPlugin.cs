@@ -291,7 +291,7 @@ namespace SOLLAVEX.CRM
 
         #region Overriden Methods
 
-        protected override void invokeMakeCallOnCallHanlder(IMyPhoneCallHandler callHandler, string destination)
+        protected override void invokeMakeCallOnCallHandler(IMyPhoneCallHandler callHandler, string destination)
         {
             callHandler.MakeCall(destination);
         }
