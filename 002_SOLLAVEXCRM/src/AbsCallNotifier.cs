@@ -346,8 +346,7 @@ namespace SOLLAVEX.CRM
                                     "Inbound Call from contactNumber='" + contactNumber + 
                                     "' ignored because the same callId='" + callId + "' has been already notified, incrementing leg count."
                                 );
-                                CallDescriptor existingCallDescriptor = this.inboundCallTable[callId];
-                                existingCallDescriptor.IncrementLegCount();
+                                this.inboundCallTable[callId].IncrementLegCount();
                             }
                             else
                             {
@@ -397,8 +396,7 @@ namespace SOLLAVEX.CRM
                             "Outbound Call ignored because the same callId='" + callId +
                             "' has been already notified, incrementing leg count."
                         );
-                        CallDescriptor existingCallDescriptor = this.outboundCallTable[callId];
-                        existingCallDescriptor.IncrementLegCount();
+                        this.outboundCallTable[callId].IncrementLegCount();
                     }
                     else
                     {

@@ -80,12 +80,10 @@ namespace SOLLAVEX.CRM
 			this.processId = tcpRow.owningPid;
 
 			int localPort = (tcpRow.localPort1 << 8) + tcpRow.localPort2 + (tcpRow.localPort3 << 24) + (tcpRow.localPort4 << 16);
-			long localAddress = tcpRow.localAddr;
-			this.localEndPoint = new IPEndPoint(localAddress, localPort);
+			this.localEndPoint = new IPEndPoint(tcpRow.localAddr, localPort);
 
 			int remotePort = (tcpRow.remotePort1 << 8) + tcpRow.remotePort2 + (tcpRow.remotePort3 << 24) + (tcpRow.remotePort4 << 16);
-			long remoteAddess = tcpRow.remoteAddr;
-			this.remoteEndPoint = new IPEndPoint(remoteAddess, remotePort);
+			this.remoteEndPoint = new IPEndPoint(tcpRow.remoteAddr, remotePort);
 		}
 
 

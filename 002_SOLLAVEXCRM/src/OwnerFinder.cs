@@ -77,8 +77,7 @@ namespace SOLLAVEX.CRM
 		{
 			Process currentProcess = Process.GetCurrentProcess();
 
-			TcpTable tcpTable = ManagedIpHelper.GetExtendedTcpTable(false);
-			foreach (TcpRow tcpRow in tcpTable)
+			foreach (TcpRow tcpRow in ManagedIpHelper.GetExtendedTcpTable(false))
 			{
 				if (tcpRow.ProcessId != currentProcess.Id)
 				{
