@@ -68,11 +68,11 @@ namespace SOLLAVEX.CRM
             // Tokens and their times come from the ini file. A missing or unparseable time becomes
             // null rather than failing.
             DateTime? accessTokenExpirationUtc = convertToDateTime(configurationManager.GetValue("ExactOnline Plug-in", "AccessTokenExpirationUtc", ""));
-            DateTime? accessTokenIssueDateUtcc = convertToDateTime(configurationManager.GetValue("ExactOnline Plug-in", "AccessTokenIssueDateUtc", ""));
+            DateTime? accessTokenIssueDateUtc = convertToDateTime(configurationManager.GetValue("ExactOnline Plug-in", "AccessTokenIssueDateUtc", ""));
             connector = new Connector(
                                 configurationManager.GetValue("ExactOnline Plug-in", "AccessToken", ""),
                                 accessTokenExpirationUtc,
-                                accessTokenIssueDateUtcc,
+                                accessTokenIssueDateUtc,
                                 configurationManager.GetValue("ExactOnline Plug-in", "RefreshToken", "")
                                 );
             client = new ExactOnlineClient(connector.EndPoint,
