@@ -147,8 +147,7 @@ namespace _melvoVio
         {
             // Each outgoing command carries an increasing request id, e.g. "__reqId=1", then
             // "__reqId=2".
-            var cmd = new PipeMessage("__reqId=" + (++_cmd_id));
-            return cmd;
+            return new PipeMessage("__reqId=" + (++_cmd_id));
         }
 
         internal bool SendCommand(PipeMessage msg)
