@@ -40,53 +40,53 @@ namespace SOLLAVEX.CRM
         {
             // Last likeCriteriaLength characters, so "+441234567890" with 4 gives "7890". A number
             // no longer than that is used whole.
-            var lu = contactNumber.Length > likeCriteriaLength ? contactNumber.Substring(contactNumber.Length - likeCriteriaLength) : contactNumber;
+            var numberSuffix = contactNumber.Length > likeCriteriaLength ? contactNumber.Substring(contactNumber.Length - likeCriteriaLength) : contactNumber;
             // Also matches fields that hold the whole number with this prefix, compared as an
             // exact value.
-            var leg = "skype:" + contactNumber;
+            var skypeNumber = "skype:" + contactNumber;
             // Or: a hit in any single field admits the contact as a candidate. Candidates are not
             // matches until the loop below confirms them.
             var searchFilters = new SearchFilter.SearchFilterCollection(LogicalOperator.Or);
             // These 19 fields must stay in step with the keys collected below. A field missing
             // from the filter is never searched, and one missing below is never confirmed.
-            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.AssistantPhone, lu));
-            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.BusinessFax, lu));
-            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.BusinessPhone, lu));
-            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.BusinessPhone2, lu));
-            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.Callback, lu));
-            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.CarPhone, lu));
-            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.CompanyMainPhone, lu));
-            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.HomeFax, lu));
-            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.HomePhone, lu));
-            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.HomePhone2, lu));
-            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.Isdn, lu));
-            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.MobilePhone, lu));
-            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.OtherFax, lu));
-            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.OtherTelephone, lu));
-            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.Pager, lu));
-            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.PrimaryPhone, lu));
-            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.RadioPhone, lu));
-            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.Telex, lu));
-            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.TtyTddPhone, lu));
-            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.AssistantPhone, leg));
-            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.BusinessFax, leg));
-            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.BusinessPhone, leg));
-            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.BusinessPhone2, leg));
-            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.Callback, leg));
-            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.CarPhone, leg));
-            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.CompanyMainPhone, leg));
-            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.HomeFax, leg));
-            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.HomePhone, leg));
-            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.HomePhone2, leg));
-            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.Isdn, leg));
-            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.MobilePhone, leg));
-            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.OtherFax, leg));
-            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.OtherTelephone, leg));
-            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.Pager, leg));
-            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.PrimaryPhone, leg));
-            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.RadioPhone, leg));
-            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.Telex, leg));
-            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.TtyTddPhone, leg));
+            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.AssistantPhone, numberSuffix));
+            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.BusinessFax, numberSuffix));
+            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.BusinessPhone, numberSuffix));
+            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.BusinessPhone2, numberSuffix));
+            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.Callback, numberSuffix));
+            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.CarPhone, numberSuffix));
+            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.CompanyMainPhone, numberSuffix));
+            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.HomeFax, numberSuffix));
+            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.HomePhone, numberSuffix));
+            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.HomePhone2, numberSuffix));
+            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.Isdn, numberSuffix));
+            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.MobilePhone, numberSuffix));
+            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.OtherFax, numberSuffix));
+            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.OtherTelephone, numberSuffix));
+            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.Pager, numberSuffix));
+            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.PrimaryPhone, numberSuffix));
+            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.RadioPhone, numberSuffix));
+            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.Telex, numberSuffix));
+            searchFilters.Add(new SearchFilter.ContainsSubstring(ContactSchema.TtyTddPhone, numberSuffix));
+            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.AssistantPhone, skypeNumber));
+            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.BusinessFax, skypeNumber));
+            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.BusinessPhone, skypeNumber));
+            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.BusinessPhone2, skypeNumber));
+            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.Callback, skypeNumber));
+            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.CarPhone, skypeNumber));
+            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.CompanyMainPhone, skypeNumber));
+            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.HomeFax, skypeNumber));
+            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.HomePhone, skypeNumber));
+            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.HomePhone2, skypeNumber));
+            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.Isdn, skypeNumber));
+            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.MobilePhone, skypeNumber));
+            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.OtherFax, skypeNumber));
+            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.OtherTelephone, skypeNumber));
+            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.Pager, skypeNumber));
+            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.PrimaryPhone, skypeNumber));
+            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.RadioPhone, skypeNumber));
+            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.Telex, skypeNumber));
+            searchFilters.Add(new SearchFilter.IsEqualTo(ContactSchema.TtyTddPhone, skypeNumber));
 
             // Only the first 100 candidates are fetched, and a match beyond them is never checked.
             // This is why the narrower 4-digit pass runs before the 2-digit one.
