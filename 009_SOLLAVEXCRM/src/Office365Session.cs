@@ -65,7 +65,7 @@ namespace SOLLAVEX.CRM
 			  // credentials. The session is marked active without a confirmed connection. Other
 			  // exceptions reach the caller.
 			  LogHelper.Log(Environment.SpecialFolder.ApplicationData, "Office365.log", "Autodiscovery error - using default Office365 URL: " + ErrorHelper.GetErrorDescription(ex));
-			  service.Url = new Uri("https://outlook.office365.com/EWS/Exchange.asmx");
+			  service.Url = new Uri(Constants.DefaultOffice365ServiceUrl);
 			  isActive = true;
 		  }
 		}
@@ -154,7 +154,7 @@ namespace SOLLAVEX.CRM
 			}
 		
 			// The id is URL-encoded so characters such as '+' or '/' survive in the query string.
-			launchUrl("https://outlook.office365.com/owa/?ItemID=" + System.Web.HttpUtility.UrlEncode(contact.Id.UniqueId));
+			launchUrl(Constants.OpenContactBaseUrl + "?ItemID=" + System.Web.HttpUtility.UrlEncode(contact.Id.UniqueId));
 			
 			// The returned Id is the EWS UniqueId, which StoreCallInformation binds to directly.
 			return new ContactInfo(contact.Id.UniqueId, contactNumber, ContactTypes.Unknown);
