@@ -70,11 +70,11 @@ namespace SOLLAVEX.CRM
                 {
                     if (line.StartsWith("GET"))
                     {
-                        string[] lines = line.Split(' ');
+                        string[] parts = line.Split(' ');
 
-                        if (lines.Length == 3)
+                        if (parts.Length == 3)
                         {
-                            string uri = lines[1];
+                            string uri = parts[1];
 
                             if (uri == "/favicon.ico")
                             {
